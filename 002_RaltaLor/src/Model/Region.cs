@@ -1,0 +1,150 @@
+using System;
+using System.Drawing;
+using System.Windows;
+using System.Xml;
+
+namespace RaltaLor.Model
+{
+	/// <summary>
+    /// Structure to hold value like name,Id &amp; outline
+	/// </summary>
+	public class Region
+	{
+        /// <summary>
+        /// Parameterised constructor
+        /// </summary>
+        /// <param name="name"></param>
+        /// <param name="id"></param>
+        /// <param name="outline"></param>
+		public Region(string name, string id, RectangleF outline)
+		{
+			Name = name;
+			Id = id;
+			Outline = outline;
+		}
+
+        /// <summary>
+        /// Constructor
+        /// </summary>
+		public Region()
+		{
+			Name = string.Empty;
+		}
+		
+		/// <summary>
+		/// Clone a region
+		/// </summary>
+		/// <returns></returns>
+		public Region Clone()
+		{
+			Region clone = new Region(Name, Id, Outline);
+			return clone;
+		}
+
+        public string Name
+        {
+			get;
+			set;
+		}
+
+        public string Id
+		{
+			get;
+			set;
+		}
+
+        public RectangleF Outline
+		{
+			get;
+			set;
+		}
+
+		/// <summary>
+		/// Save this class in xml document
+		/// </summary>
+		/// <param name="xmlDocument"></param>
+		/// <param name="xmlParentElement"></param>
+		public void SaveToXmlDocument(XmlDocument xmlDocument, XmlElement xmlParentElement)
+		{
+			XmlElement childElement = xmlDocument.CreateElement("Region");
+
+			xmlParentElement.AppendChild(childElement);
+
+			childElement.InnerText = Name;
+
+			XmlAttribute attribute;
+			attribute = xmlDocument.CreateAttribute("Id");
+			attribute.Value = Id;
+			childElement.Attributes.Append(attribute);
+				
+			attribute = xmlDocument.CreateAttribute("Left");
+			// Written with culture-sensitive ToString, which matches the culture-sensitive parse
+			// on load only on the same locale.
+			attribute.Value = Outline.Left.ToString();
+			childElement.Attributes.Append(attribute);
+
+			attribute = xmlDocument.CreateAttribute("Top");
+			attribute.Value = Outline.Top.ToString();
+			childElement.Attributes.Append(attribute);
+
+			attribute = xmlDocument.CreateAttribute("Right");
+			attribute.Value = Outline.Right.ToString();
+			childElement.Attributes.Append(attribute);
+
+			attribute = xmlDocument.CreateAttribute("Bottom");
+			attribute.Value = Outline.Bottom.ToString();
+			childElement.Attributes.Append(attribute);
+		}
+
+		/// <summary>
+		/// Load region from xml node
+		/// </summary>
+		/// <param name="node"></param>
+		/// <returns></returns>
+		public bool LoadFromXmlDocument(XmlNode node)
+		{
+
+            //    <Region Id="{28699301-99E8-4265-A708-50DA24C95E94}" Left="74.232241" Top="368.9307" Right="740.2908" Bottom="387.5253">Second line</Region>
+			if(!string.IsNullOrEmpty(node.InnerText))
+			{
+				Name = node.InnerText;
+			}
+			else
+			{
+				Name = "-";
+			}
+
+			XmlAttribute idAttribute = node.Attributes.GetNamedItem("Id") as XmlAttribute;
+			XmlAttribute leftAttribute = node.Attributes.GetNamedItem("Left") as XmlAttribute;
+			XmlAttribute topAttribute = node.Attributes.GetNamedItem("Top") as XmlAttribute;
+			XmlAttribute rightAttribute = node.Attributes.GetNamedItem("Right") as XmlAttribute;
+			XmlAttribute bottomAttribute = node.Attributes.GetNamedItem("Bottom") as XmlAttribute;
+			// Coordinates are stored as edges in the XML and converted to a width and height here.
+			// Convert uses the current culture, so values written under a different decimal
+			// separator can fail to parse or be misread.
+			if (leftAttribute   != null && topAttribute    != null && 
+				rightAttribute  != null && bottomAttribute != null)
+			{
+                // (left,top) (right,bottom) used to be (left,top) (width,height)
+                RectangleF outline = new RectangleF(
+					(float)Convert.ToDouble(leftAttribute.Value),
+					(float)Convert.ToDouble(topAttribute.Value),
+					Convert.ToSingle(Convert.ToDouble(rightAttribute.Value) - Convert.ToDouble(leftAttribute.Value)),
+					Convert.ToSingle(Convert.ToDouble(bottomAttribute.Value) - Convert.ToDouble(topAttribute.Value)));
+				Outline = outline;
+				// A region without an Id gets a new GUID, so loading it twice gives different Ids.
+				if (idAttribute != null && !string.IsNullOrEmpty(idAttribute.Value))
+				{
+					Id = idAttribute.Value;
+				}
+				else
+				{
+					Id = System.Guid.NewGuid().ToString();
+				}
+				return true;
+			}
+			// If any edge is missing this returns false, but Name has already been set.
+			return false;
+		}
+	}
+}
