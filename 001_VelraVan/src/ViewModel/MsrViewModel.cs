@@ -1,7 +1,6 @@
 using System.Windows;
 using RaltaLor.DataAccess;
 using RaltaLor.Model;
-using RaltaLor.Model.PictureHolder;
 using RaltaLor.ViewModel;
 
 namespace VelraVan.ViewModel

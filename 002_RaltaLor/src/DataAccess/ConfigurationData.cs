@@ -93,6 +93,7 @@ namespace RaltaLor.DataAccess
 
       EnableBarCoding = true;
       EnableMultiBarcodes = true;
+      EnableBarcodeOnly = false;
       FirstIllumination = "IR";
       ObfuscateData = true;
       ConnectionTimeout = 10;
@@ -513,6 +514,10 @@ namespace RaltaLor.DataAccess
     /// Enable decoding of multiple barcodes
     /// </summary>
     public bool EnableMultiBarcodes { get; set; }
+    /// <summary>
+    /// Read barcodes only, without the MRZ
+    /// </summary>
+    public bool EnableBarcodeOnly { get; set; }
     /// <summary>
     /// First Illumination strobe selection. Either IR or Visible
     /// </summary> 

@@ -17,8 +17,8 @@ namespace RaltaLor.DataAccess
 	/// </summary>
 	public sealed class SavePDF
 	{
-		private Font _titleFont = new Font(Font.FontFamily.HELVETICA, 16, Font.BOLD, BaseColor.BLACK);
-		private Font _paragraphFont = new Font(Font.FontFamily.HELVETICA, 16, Font.NORMAL, BaseColor.BLACK);
+		private Font _titleFont = new Font(Font.HELVETICA, 16, Font.BOLD, BaseColor.Black);
+		private Font _paragraphFont = new Font(Font.HELVETICA, 16, Font.NORMAL, BaseColor.Black);
 		private BaseColor _blueBackgroundColour = new BaseColor(220, 232, 243);
 
 		private static Logger logger = LogManager.GetCurrentClassLogger();
@@ -207,7 +207,9 @@ namespace RaltaLor.DataAccess
 										image.Type != BitmapImageData.BitmapType.BadDecode)
 									{
 										addedItem = true;
-										Image img = Image.GetInstance(BitmapImage2Bitmap(image.Bitmap), ImageFormat.Bmp);
+										MemoryStream imageStream = new MemoryStream();
+										BitmapImage2Bitmap(image.Bitmap).Save(imageStream, ImageFormat.Bmp);
+										Image img = Image.GetInstance(imageStream.ToArray());
 
 										// Each page image is drawn at 20% of its size.
 										img.ScalePercent(20f);
@@ -284,7 +286,6 @@ namespace RaltaLor.DataAccess
 						}
 
 						writer.Flush();
-						document.CloseDocument();
 						document.Close();
 					}
 				}

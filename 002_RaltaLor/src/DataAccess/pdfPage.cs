@@ -49,7 +49,9 @@ namespace RaltaLor.DataAccess
 				table = new PdfPTable(1) { TotalWidth = doc.PageSize.Width };
 
 				// Create an image instance from the logo resource
-				actualImage = Image.GetInstance(RaltaLor.Properties.Resources.SydeVan_Logo_CMYK_white_software_bckg, ImageFormat.Jpeg);
+				System.IO.MemoryStream logoStream = new System.IO.MemoryStream();
+				RaltaLor.Properties.Resources.SydeVan_Logo_CMYK_white_software_bckg.Save(logoStream, ImageFormat.Jpeg);
+				actualImage = Image.GetInstance(logoStream.ToArray());
 
 				// Scale image
 				actualImage.ScalePercent(30f);
@@ -73,8 +75,8 @@ namespace RaltaLor.DataAccess
 				PdfPTable pdfTable = new PdfPTable(3) { TotalWidth = doc.PageSize.Width, HorizontalAlignment = Element.ALIGN_CENTER };
 
 				Phrase phrase = new Paragraph(fileCreationDatetime.ToString(), FooterFont);
-				phrase.Add(Environment.NewLine);
-				phrase.Add("");
+				phrase.Add(new Chunk(Environment.NewLine));
+				phrase.Add(new Chunk(""));
 
 				PdfPCell cell = new PdfPCell(phrase);
 				cell.Border = 0;

@@ -2,10 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing.Imaging;
 using System.Windows;
-using System.Windows.Controls;
-using System.Windows.Documents;
 using System.Xml;
-using RaltaLor.Controls;
 using RaltaLor.Model;
 
 namespace RaltaLor.FormatItem

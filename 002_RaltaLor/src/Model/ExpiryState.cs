@@ -1,0 +1,9 @@
+namespace RaltaLor.Model
+{
+    public enum ExpiryState
+    {
+        Good,
+        CloseToExpiryDate,
+        Expired
+    }
+}
