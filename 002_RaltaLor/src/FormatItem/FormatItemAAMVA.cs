@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Xml;
-using RaltaLor.Controls;
 using RaltaLor.Model;
 
 namespace RaltaLor.FormatItem

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Windows.Forms;
-using RaltaLor.Controls;
 using RaltaLor.DataAccess;
 using RaltaLor.Model;
 
