@@ -1294,7 +1294,7 @@ namespace VelraVan.ViewModel
                 {
                     // The three image radios share _singleImageSelected. Until one is checked it
                     // holds the enum's default value, and unchecking a radio does not change it.
-                    _singleImageSelected = BitmapImageData.BitmapType.INFRA_RED;
+                    _singleImageSelected = BitmapImageData.BitmapType.InfraRed;
                 }
                 OnPropertyChanged("IrIsChecked");
             }
@@ -1308,7 +1308,7 @@ namespace VelraVan.ViewModel
                 _ColourIsChecked = value;
                 if (value == true)
                 {
-                    _singleImageSelected = BitmapImageData.BitmapType.COLOUR;
+                    _singleImageSelected = BitmapImageData.BitmapType.Colour;
                 }
                 OnPropertyChanged("ColourIsChecked");
             }
@@ -1322,7 +1322,7 @@ namespace VelraVan.ViewModel
                 _UVIsChecked = value;
                 if (value == true)
                 {
-                    _singleImageSelected = BitmapImageData.BitmapType.ULTRA_VIOLET;
+                    _singleImageSelected = BitmapImageData.BitmapType.Ultraviolet;
                 }
                 OnPropertyChanged("UVIsChecked");
             }

@@ -4806,7 +4806,7 @@ namespace VelraVan.ViewModel
         /// <param name="imageDetails">BitmapImage data.</param>
         public void UpdateImage(BitmapImageData imageDetails)
         {
-            if (imageDetails.Type == BitmapImageData.BitmapType.BitmapIR)
+            if (imageDetails.Type == BitmapImageData.BitmapType.InfraRed)
             {
                 this.ImageInfraRed = imageDetails.Bitmap;
                 if(_configData.ShowTiming == true)
@@ -4814,7 +4814,7 @@ namespace VelraVan.ViewModel
                     this.tbIrTime = CalculateDeltaTime(_imageBaseTime, imageDetails.Duration);
                 }
             }
-            else if (imageDetails.Type == BitmapImageData.BitmapType.BitmapUV)
+            else if (imageDetails.Type == BitmapImageData.BitmapType.Ultraviolet)
             {
                 this.ImageUltraViolet = imageDetails.Bitmap;
                 if(_configData.ShowTiming == true)
@@ -4822,7 +4822,7 @@ namespace VelraVan.ViewModel
                     this.tbUVTime = CalculateDeltaTime(_imageBaseTime, imageDetails.Duration);
                 }
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapColour)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.Colour)
             {
                 this.ImageColour = imageDetails.Bitmap;
                 // The colour image sets the base for the IR, UV and face timings. An IR, UV or
@@ -4838,7 +4838,7 @@ namespace VelraVan.ViewModel
                     imageDetails.Duration.Seconds, imageDetails.Duration.Milliseconds);
                 }
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapRFID)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.Rfid)
             {
                 this.ImageRfid = imageDetails.Bitmap;
                 if(_configData.ShowTiming == true)
@@ -4849,7 +4849,7 @@ namespace VelraVan.ViewModel
                     this.tbRFIDTime = CalculateDeltaTime(_mrzStartTime, imageDetails.Duration);
                 }
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapFace)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.FaceDetect)
             {
                 this.ImageFaceDetect = imageDetails.Bitmap;
                 if(_configData.ShowTiming == true)
@@ -4857,33 +4857,33 @@ namespace VelraVan.ViewModel
                     this.tbFaceDetectTime = CalculateDeltaTime(_imageBaseTime, imageDetails.Duration);
                 }
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapLeftFinger)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.LeftFingerPrint)
             {
                 // Finger, ID1 and visitor images carry no timing, and BitmapType values not listed
                 // in this chain are ignored.
                 this.ImageLeftFinger = imageDetails.Bitmap;
             }
-            else if (imageDetails.Type == BitmapImageData.BitmapType.BitmapRightFinger)
+            else if (imageDetails.Type == BitmapImageData.BitmapType.RightFingerPrint)
             {
                 this.ImageRightFinger = imageDetails.Bitmap;
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapIR_ID1)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.InfraRed_Sec)
             {
                 this.ImageInfraRed_ID1 = imageDetails.Bitmap;
             }
-            else if (imageDetails.Type == BitmapImageData.BitmapType.BitmapUV_ID1)
+            else if (imageDetails.Type == BitmapImageData.BitmapType.Ultraviolet_Sec)
             {
                 this.ImageUltraViolet_ID1 = imageDetails.Bitmap;
             }
-            else if (imageDetails.Type == BitmapImageData.BitmapType.BitmapColour_ID1)
+            else if (imageDetails.Type == BitmapImageData.BitmapType.Colour_Sec)
             {
                 this.ImageColour_ID1 = imageDetails.Bitmap;
             }
-            else if (imageDetails.Type == BitmapImageData.BitmapType.BitmapBadDecode_ID1)
+            else if (imageDetails.Type == BitmapImageData.BitmapType.BadDecode_Sec)
             {
                 this.ImageBadDecode_ID1 = imageDetails.Bitmap;
             }
-            else if(imageDetails.Type == BitmapImageData.BitmapType.BitmapVisitor)
+            else if(imageDetails.Type == BitmapImageData.BitmapType.Visitor)
             {
                 this.SpImageFaceDetect = imageDetails.Bitmap;
             }
@@ -4945,7 +4945,7 @@ namespace VelraVan.ViewModel
         /// </summary>
         private void GetColourCommandExecute()
         {
-            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.BitmapColour, true);
+            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.Colour, true);
         }
 
         /// <summary>
@@ -4981,7 +4981,7 @@ namespace VelraVan.ViewModel
         /// </summary>
         private void GetUVCommandExecute()
         {
-            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.BitmapUV, true);
+            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.Ultraviolet, true);
         }
 
         /// <summary>
@@ -5017,7 +5017,7 @@ namespace VelraVan.ViewModel
         /// </summary>
         private void GetIrCommandExecute()
         {
-            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.BitmapIR, true);
+            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.InfraRed, true);
         }
 
         /// <summary>
@@ -5053,7 +5053,7 @@ namespace VelraVan.ViewModel
         /// </summary>
         private void GetRFIDCommandExecute()
         {
-            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.BitmapRFID, true);
+            this._videoOCRWrapper.GetImageOnCommand(BitmapImageData.BitmapType.Rfid, true);
         }
 
         /// <summary>

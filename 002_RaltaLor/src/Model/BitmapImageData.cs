@@ -19,7 +19,7 @@ namespace RaltaLor.Model
 
         /// <summary>
         /// Values 8 to 11 are the second-capture counterparts of InfraRed, Colour, Ultraviolet and
-        /// BadDecode.
+        /// BadDecode; Visitor is the photo a visitor barcode carries.
         /// </summary>
         public enum BitmapType
         {
@@ -35,6 +35,7 @@ namespace RaltaLor.Model
             Colour_Sec = 9,
             Ultraviolet_Sec = 10,
             BadDecode_Sec = 11,
+            Visitor = 12,
         }
 
         public BitmapImageData(BitmapImage bitmap, TimeSpan seconds, BitmapType type)
@@ -57,6 +58,7 @@ namespace RaltaLor.Model
             imageType.Add("Colour Second");
             imageType.Add("UltraViolet Second");
             imageType.Add("Bad Decode Second");
+            imageType.Add("Visitor");
         }
 
         /// <summary>
