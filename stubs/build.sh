@@ -5,4 +5,7 @@ set -euo pipefail
 here="$(cd "$(dirname "$0")" && pwd)"
 out="${1:?usage: build.sh OUTPUT_FOLDER}"
 mkdir -p "$out"
-gcc -shared -fPIC -O2 -o "$out/libvideoocr.so" "$here/videoocr.c"
+gcc -shared -fPIC -O2 -o "$out/libvideoocr.so" "$here/videoocr.c" "$here/mrz.c"
+gcc -shared -fPIC -O2 -pthread -o "$out/libAccess_IS_MSR.so" "$here/msr.c" "$here/mrz.c"
+gcc -shared -fPIC -O2 -pthread -o "$out/libSydeVan_Sc.so" "$here/sc.c"
+gcc -shared -fPIC -O2 -o "$out/libSydeVanCi.so" "$here/ci.c"

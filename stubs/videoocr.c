@@ -3,16 +3,16 @@
  * Mono loads it for [DllImport("videoocr.dll")]). It is not the driver: there is no camera, chip
  * reader or window. It keeps the callbacks and settings it is given, reports one connected reader,
  * and on voStartRead, when VIDEOOCR_DOCUMENT names a file of MRZ lines, reads that document: it
- * decodes the MRZ fields by their positions, checks the check digits, and hands the result to the
+ * decodes the MRZ fields by their positions, checks the check digits (mrz.c), and hands the result to the
  * registered MRZ (or bad decode), validation and status callbacks. Its getters answer from what it
  * was given and read. Only the exports RaltaLor's VideoOCRWrapper calls are here.
  */
-#include <ctype.h>
 #include <stdint.h>
 #include <stdio.h>
 #include <stdlib.h>
 #include <string.h>
 #include <time.h>
+#include "mrz.h"
 
 #define EXPORT __attribute__((visibility("default")))
 
@@ -24,10 +24,6 @@ typedef void (*can_cb)(uint32_t *parameter, void *mrz_data, const char *can);
 typedef void (*plain_cb)(uint32_t *parameter);
 typedef void (*status_cb)(uint32_t *parameter, const char *status);
 typedef void (*any_cb)(void);
-
-/* The videoOCR.DLL_MRZDATA structure: twelve BSTRs in this order. */
-enum { F_RAW, F_NUMBER, F_DOB, F_EXPIRY, F_ISSUER, F_NATIONALITY, F_LAST, F_FIRST, F_TYPE,
-       F_OPTIONAL1, F_OPTIONAL2, F_GENDER, F_COUNT };
 
 /* The 14 BOOLs of videoOCR.DLL_STATUS. */
 typedef struct {
@@ -49,129 +45,12 @@ static struct {
     char mrz_data[256];
     /* The document read last. */
     BOOL document_present, decoded, bad;
-    char lines[3][64];
-    int line_count;
-    char field[F_COUNT][96];
-    char check[5][2]; /* document number, date of birth, date of expiry, optional, composite */
-    int failure;
+    mrz_document document;
     double mrz_time;
     char information[14][96];
 } reader;
 
 static char bad_mrz[200];
-
-/* ---------- MRZ decoding ---------- */
-
-static int check_value(char c)
-{
-    if (isdigit((unsigned char)c)) return c - '0';
-    if (isupper((unsigned char)c)) return c - 'A' + 10;
-    return 0;
-}
-
-static char check_digit(const char *text, int length)
-{
-    static const int weight[3] = { 7, 3, 1 };
-    int sum = 0;
-    for (int i = 0; i < length; i++) sum += check_value(text[i]) * weight[i % 3];
-    return (char)('0' + sum % 10);
-}
-
-static int check_fails(const char *text, int length, char expected)
-{
-    return check_digit(text, length) != (expected == '<' ? '0' : expected);
-}
-
-/* Copies a field, '<' fillers becoming spaces, without surrounding spaces. */
-static void copy_field(char *target, const char *source, int length)
-{
-    int start = 0, end = length;
-    char part[96];
-    memcpy(part, source, length);
-    for (int i = 0; i < length; i++) if (part[i] == '<') part[i] = ' ';
-    while (start < end && part[start] == ' ') start++;
-    while (end > start && part[end - 1] == ' ') end--;
-    memcpy(target, part + start, end - start);
-    target[end - start] = 0;
-}
-
-/* Names: the primary identifier up to "<<", the secondary identifiers after it. */
-static void copy_names(const char *names, int length)
-{
-    const char *separator = strstr(names, "<<");
-    int last = separator && separator - names < length ? (int)(separator - names) : length;
-    copy_field(reader.field[F_LAST], names, last);
-    if (last < length) copy_field(reader.field[F_FIRST], names + last + 2, length - last - 2);
-    else reader.field[F_FIRST][0] = 0;
-}
-
-static void set_check(int index, char digit)
-{
-    reader.check[index][0] = digit;
-    reader.check[index][1] = 0;
-}
-
-/* Passport (two lines of 44) or ID card (three lines of 30); anything else is a bad decode. */
-static int decode(void)
-{
-    const char *one = reader.lines[0], *two = reader.lines[1], *three = reader.lines[2];
-    char composite[64];
-    memset(reader.field, 0, sizeof reader.field);
-    memset(reader.check, 0, sizeof reader.check);
-    reader.failure = 0;
-
-    if (reader.line_count == 2 && strlen(one) == 44 && strlen(two) == 44) {
-        copy_field(reader.field[F_TYPE], one, 2);
-        copy_field(reader.field[F_ISSUER], one + 2, 3);
-        copy_names(one + 5, 39);
-        copy_field(reader.field[F_NUMBER], two, 9);
-        copy_field(reader.field[F_NATIONALITY], two + 10, 3);
-        memcpy(reader.field[F_DOB], two + 13, 6);
-        copy_field(reader.field[F_GENDER], two + 20, 1);
-        memcpy(reader.field[F_EXPIRY], two + 21, 6);
-        copy_field(reader.field[F_OPTIONAL1], two + 28, 14);
-        set_check(0, two[9]);
-        set_check(1, two[19]);
-        set_check(2, two[27]);
-        set_check(3, two[42]);
-        set_check(4, two[43]);
-        if (check_fails(two, 9, two[9])) reader.failure |= 0x1;
-        if (check_fails(two + 13, 6, two[19])) reader.failure |= 0x2;
-        if (check_fails(two + 21, 6, two[27])) reader.failure |= 0x4;
-        if (check_fails(two + 28, 14, two[42])) reader.failure |= 0x10;
-        memcpy(composite, two, 10);
-        memcpy(composite + 10, two + 13, 7);
-        memcpy(composite + 17, two + 21, 22);
-        if (check_fails(composite, 39, two[43])) reader.failure |= 0x8;
-        return 1;
-    }
-    if (reader.line_count == 3 && strlen(one) == 30 && strlen(two) == 30 && strlen(three) == 30) {
-        copy_field(reader.field[F_TYPE], one, 2);
-        copy_field(reader.field[F_ISSUER], one + 2, 3);
-        copy_field(reader.field[F_NUMBER], one + 5, 9);
-        copy_field(reader.field[F_OPTIONAL1], one + 15, 15);
-        memcpy(reader.field[F_DOB], two, 6);
-        copy_field(reader.field[F_GENDER], two + 7, 1);
-        memcpy(reader.field[F_EXPIRY], two + 8, 6);
-        copy_field(reader.field[F_NATIONALITY], two + 15, 3);
-        copy_field(reader.field[F_OPTIONAL2], two + 18, 11);
-        copy_names(three, 30);
-        set_check(0, one[14]);
-        set_check(1, two[6]);
-        set_check(2, two[14]);
-        set_check(4, two[29]);
-        if (check_fails(one + 5, 9, one[14])) reader.failure |= 0x1;
-        if (check_fails(two, 6, two[6])) reader.failure |= 0x2;
-        if (check_fails(two + 8, 6, two[14])) reader.failure |= 0x4;
-        memcpy(composite, one + 5, 25);
-        memcpy(composite + 25, two, 7);
-        memcpy(composite + 32, two + 8, 7);
-        memcpy(composite + 39, two + 18, 11);
-        if (check_fails(composite, 50, two[29])) reader.failure |= 0x8;
-        return 1;
-    }
-    return 0;
-}
 
 /* YYMMDD as dd/MM/yyyy; a birth year later than this year is in the last century. */
 static void format_date(char *target, const char *yymmdd, int birth)
@@ -188,17 +67,17 @@ static void format_date(char *target, const char *yymmdd, int birth)
 static void fill_information(void)
 {
     memset(reader.information, 0, sizeof reader.information);
-    strcpy(reader.information[0], reader.field[F_TYPE]);
-    snprintf(reader.information[2], 96, "%s %s", reader.field[F_FIRST], reader.field[F_LAST]);
-    strcpy(reader.information[3], reader.field[F_FIRST]);
-    strcpy(reader.information[4], reader.field[F_LAST]);
-    format_date(reader.information[6], reader.field[F_DOB], 1);
-    strcpy(reader.information[8], reader.field[F_NATIONALITY]);
-    strcpy(reader.information[9], reader.field[F_NUMBER]);
-    format_date(reader.information[10], reader.field[F_EXPIRY], 0);
-    strcpy(reader.information[11], reader.field[F_TYPE][0] == 'P' ? "Passport" : "ID Card");
-    strcpy(reader.information[12], reader.field[F_ISSUER]);
-    strcpy(reader.information[13], reader.failure == 0 ? "Passed" : "Failed");
+    strcpy(reader.information[0], reader.document.field[F_TYPE]);
+    snprintf(reader.information[2], 96, "%s %s", reader.document.field[F_FIRST], reader.document.field[F_LAST]);
+    strcpy(reader.information[3], reader.document.field[F_FIRST]);
+    strcpy(reader.information[4], reader.document.field[F_LAST]);
+    format_date(reader.information[6], reader.document.field[F_DOB], 1);
+    strcpy(reader.information[8], reader.document.field[F_NATIONALITY]);
+    strcpy(reader.information[9], reader.document.field[F_NUMBER]);
+    format_date(reader.information[10], reader.document.field[F_EXPIRY], 0);
+    strcpy(reader.information[11], reader.document.field[F_TYPE][0] == 'P' ? "Passport" : "ID Card");
+    strcpy(reader.information[12], reader.document.field[F_ISSUER]);
+    strcpy(reader.information[13], reader.document.failure == 0 ? "Passed" : "Failed");
 }
 
 /* Mono reads a BSTR as a 4-byte byte length, then UTF-16 characters. */
@@ -219,40 +98,29 @@ static void free_bstr(BSTR text)
 
 static void read_document(void)
 {
-    const char *path = getenv("VIDEOOCR_DOCUMENT");
-    char line[256];
-    FILE *file;
     struct timespec begin, end;
 
     reader.document_present = reader.decoded = reader.bad = 0;
-    reader.line_count = 0;
-    if (!path || !(file = fopen(path, "r"))) return;
-    while (reader.line_count < 3 && fgets(line, sizeof line, file)) {
-        line[strcspn(line, "\r\n")] = 0;
-        if (line[0] == 0) continue;
-        snprintf(reader.lines[reader.line_count++], 64, "%s", line);
-    }
-    fclose(file);
-    if (reader.line_count == 0) return;
+    if (!mrz_read(&reader.document, getenv("VIDEOOCR_DOCUMENT"))) return;
 
     reader.document_present = 1;
     clock_gettime(CLOCK_MONOTONIC, &begin);
-    reader.decoded = decode();
+    reader.decoded = mrz_decode(&reader.document);
     clock_gettime(CLOCK_MONOTONIC, &end);
     reader.mrz_time = (end.tv_sec - begin.tv_sec) + (end.tv_nsec - begin.tv_nsec) / 1e9;
     reader.bad = !reader.decoded;
 
-    snprintf(reader.field[F_RAW], 96, "%s\n%s%s%s", reader.lines[0], reader.lines[1],
-             reader.line_count > 2 ? "\n" : "", reader.line_count > 2 ? reader.lines[2] : "");
+    snprintf(reader.document.field[F_RAW], 96, "%s\n%s%s%s", reader.document.lines[0], reader.document.lines[1],
+             reader.document.line_count > 2 ? "\n" : "", reader.document.line_count > 2 ? reader.document.lines[2] : "");
     if (reader.bad) {
-        snprintf(bad_mrz, sizeof bad_mrz, "%s", reader.field[F_RAW]);
+        snprintf(bad_mrz, sizeof bad_mrz, "%s", reader.document.field[F_RAW]);
         if (reader.bad_decode) reader.bad_decode(&reader.bad_decode_parameter);
         return;
     }
     fill_information();
     if (reader.mrz) {
         BSTR data[F_COUNT];
-        for (int i = 0; i < F_COUNT; i++) data[i] = make_bstr(reader.field[i]);
+        for (int i = 0; i < F_COUNT; i++) data[i] = make_bstr(reader.document.field[i]);
         reader.mrz(&reader.mrz_parameter, data);
         for (int i = 0; i < F_COUNT; i++) free_bstr(data[i]);
     }
@@ -367,13 +235,13 @@ EXPORT void voGetBarcodeDLLVersion(char *version) { copy_out(version, 256, "1.0 
 EXPORT void voGetFirmwareUpdaterDLLVersion(char *version) { copy_out(version, 256, "1.0 (stand-in)"); }
 
 EXPORT double voGetMrzTime(void) { return reader.mrz_time; }
-EXPORT int voGetMrzFailureStatus(void) { return reader.failure; }
+EXPORT int voGetMrzFailureStatus(void) { return reader.document.failure; }
 EXPORT const char *voGetBadMrzData(void) { return bad_mrz; }
-EXPORT const char *voGetDNChecksum(int type) { return type == 0 ? reader.check[0] : ""; }
-EXPORT const char *voGetDOBChecksum(int type) { return type == 0 ? reader.check[1] : ""; }
-EXPORT const char *voGetDOEChecksum(int type) { return type == 0 ? reader.check[2] : ""; }
-EXPORT const char *voGetOCChecksum(int type) { return type == 0 ? reader.check[3] : ""; }
-EXPORT const char *voGetCCChecksum(int type) { return type == 0 ? reader.check[4] : ""; }
+EXPORT const char *voGetDNChecksum(int type) { return type == 0 ? reader.document.check[C_NUMBER] : ""; }
+EXPORT const char *voGetDOBChecksum(int type) { return type == 0 ? reader.document.check[C_DOB] : ""; }
+EXPORT const char *voGetDOEChecksum(int type) { return type == 0 ? reader.document.check[C_EXPIRY] : ""; }
+EXPORT const char *voGetOCChecksum(int type) { return type == 0 ? reader.document.check[C_OPTIONAL] : ""; }
+EXPORT const char *voGetCCChecksum(int type) { return type == 0 ? reader.document.check[C_COMPOSITE] : ""; }
 
 EXPORT int voGetDocumentInformationSize(int type)
 {

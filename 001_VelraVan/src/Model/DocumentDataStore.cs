@@ -106,7 +106,7 @@ namespace VelraVan.Model
             _processingMsr = false;
             _processingDocument = false;
 
-            _cardType = DeviceCardType.Unknown;
+            _cardType = DeviceCardType.NONE;
 
             // The window is created before the subscriptions, so a callback that shows the dialog
             // finds it ready.
@@ -289,12 +289,12 @@ namespace VelraVan.Model
         {
             logger.Trace("DocumentDataStore.ProcessSmartCard()");
             // Smart-card data is only announced, never saved, and only for a known card type.
-            if ((_cardType != DeviceCardType.Unknown) && (SmartCardDetailsUpdated != null))
+            if ((_cardType != DeviceCardType.NONE) && (SmartCardDetailsUpdated != null))
             {
                 SmartCardDetailsUpdated(_cardType, _atr, UserComment);
             }
 
-            _cardType = DeviceCardType.Unknown;
+            _cardType = DeviceCardType.NONE;
             _atr = null;
             _processingSmartCard = false;
         }
@@ -417,7 +417,7 @@ namespace VelraVan.Model
             logger.Trace("DocumentDataStore.UpdateSmartCardDetails()");
             // Empty reads return before ProcessNonIDCardData, so they never flush or discard a
             // pending read.
-            if ((cardType == DeviceCardType.Unknown) || (String.IsNullOrEmpty(atr)))
+            if ((cardType == DeviceCardType.NONE) || (String.IsNullOrEmpty(atr)))
             {
                 return;
             }

@@ -464,7 +464,7 @@ namespace VelraVan.ViewModel
         public void UpdateSmartCardDetails(DeviceCardType cardType, string atr, string userComment)
         {
             // A reader reporting no card adds nothing.
-            if (cardType == DeviceCardType.CARD_TYPE_NONE)
+            if (cardType == DeviceCardType.NONE)
             {
                 return;
             }
@@ -473,7 +473,7 @@ namespace VelraVan.ViewModel
             details.Count = SmartCardHistory.Count + 1;
             details.Datetime = System.DateTime.Now.ToString();
             // Any type other than contact, not only a contactless one, is labelled Contactless.
-            details.Connection = (cardType == DeviceCardType.CARD_TYPE_CONTACT) ? "Contact" : "Contactless";
+            details.Connection = (cardType == DeviceCardType.CONTACT) ? "Contact" : "Contactless";
             details.ATR = atr;
             details.UserComment = userComment;
             if (System.Windows.Application.Current != null)

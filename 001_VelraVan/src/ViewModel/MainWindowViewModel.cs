@@ -481,9 +481,9 @@ namespace VelraVan.ViewModel
 
         private void UpdateSmartCardDetails(RaltaLor.Model.DeviceCardType cardType, string atr)
         {
-            // An unknown card type is taken to mean no card data is on its way, so the clear is
-            // scheduled unless a two-sided scan is in progress.
-            if (cardType == RaltaLor.Model.DeviceCardType.DIC_CT_UNKNOWN)
+            // No card (NONE) is taken to mean no card data is on its way, so the clear is scheduled
+            // unless a two-sided scan is in progress.
+            if (cardType == RaltaLor.Model.DeviceCardType.NONE)
             {
                 // We could be being drip-fed data, e.g. from a mag stripe reader
                 if (!_ProcessBothSides)

@@ -117,7 +117,7 @@ namespace VelraVan.ViewModel
             {
                 try
                 {
-                    CertificateManagementDllMethods.certificateImportRelease();
+                    CertificateManagementDllMethods.CertificateImportRelease();
 
                     _videoOCRWrapper.MrzRawDataUpdated -= MrzRawDataEvent;
                 }
@@ -486,7 +486,7 @@ namespace VelraVan.ViewModel
                 // choice. Cancelling leaves everything unchanged.
                 if (!_isCertificateDatabaseInitialised)
                 {
-                    CertificateManagementDllMethods.initialiseCertificateImport();
+                    CertificateManagementDllMethods.InitialiseCertificateImport();
                     _isCertificateDatabaseInitialised = true;
                 }
 
@@ -494,7 +494,7 @@ namespace VelraVan.ViewModel
 
                 // The open state shows the result of the last open attempt, so a failed open
                 // clears it.
-                IsCertificateDatabaseOpen = CertificateManagementDllMethods.openCertificateDatabase(CertificateDatabaseFolder);
+                IsCertificateDatabaseOpen = CertificateManagementDllMethods.OpenCertificateDatabase(CertificateDatabaseFolder);
             }
         }
 
@@ -515,7 +515,7 @@ namespace VelraVan.ViewModel
                 {
                     // A false return and an exception are both reported to the user instead of
                     // being thrown.
-                    if (!CertificateManagementDllMethods.importCertificates(_importCertificatesFolder))
+                    if (!CertificateManagementDllMethods.ImportCertificates(_importCertificatesFolder))
                         MessageBox.Show("Unable to import certificates!");
                 }
                 catch (Exception ex)
@@ -542,7 +542,7 @@ namespace VelraVan.ViewModel
 
                 try
                 {
-                    if (!CertificateManagementDllMethods.importMasterList(_importMasterListFolder))
+                    if (!CertificateManagementDllMethods.ImportMasterList(_importMasterListFolder))
                         MessageBox.Show("Unable to import master list!");
                 }
                 catch (Exception ex)
@@ -570,7 +570,7 @@ namespace VelraVan.ViewModel
 
                 try
                 {
-                    if (!CertificateManagementDllMethods.importRevocationList(_importRevocationListFolder))
+                    if (!CertificateManagementDllMethods.ImportRevocationList(_importRevocationListFolder))
                         MessageBox.Show("Unable to import revocation list!");
                 }
                 catch (Exception ex)

@@ -14,11 +14,11 @@ namespace RaltaLor.ViewModel
     /// </summary>
     public class MsrViewModelBase : ViewModelBase, IDisposable
     {
-        public delegate void DeviceConnected(object sender, MsrDeviceConnectedEventArgs e);
+        public delegate void DeviceConnected(string deviceName);
 
-        public delegate void MrzDetailsUpdatedEvent(object sender, MrzDataUpdatedEventArgs e);
+        public delegate void MrzDetailsUpdatedEvent(MsrRawData mrzRawData, MrzData mrzData, TimeSpan timeTaken);
 
-        public delegate void MsrDetailsUpdatedEvent(object sender, MsrDataUpdatedEventArgs e);
+        public delegate void MsrDetailsUpdatedEvent(MsrRawData msrRawData, MsrData msrData);
 
         private bool _readerEnabled;
         public bool ReaderEnabled
@@ -276,7 +276,7 @@ namespace RaltaLor.ViewModel
             MsrData = msrData;
 
             // The backing fields passed here hold the objects that were just assigned above.
-            if (MsrDetailsUpdated != null) MsrDetailsUpdated(this, new MsrDataUpdatedEventArgs(_msrRawData, _msrData));
+            if (MsrDetailsUpdated != null) MsrDetailsUpdated(_msrRawData, _msrData);
         }
 
         private void UpdateMrzData()
@@ -332,7 +332,7 @@ namespace RaltaLor.ViewModel
             // GetMrzTime is taken as seconds for the TimeSpan.
             double timeTaken = _videoOCRWrapper.GetMrzTime();
 
-            if (MrzDetailsUpdated != null) MrzDetailsUpdated(this, new MrzDataUpdatedEventArgs(_msrRawData, _mrzData, TimeSpan.FromSeconds(timeTaken)));
+            if (MrzDetailsUpdated != null) MrzDetailsUpdated(_msrRawData, _mrzData, TimeSpan.FromSeconds(timeTaken));
         }
 
         public void ReaderEnable ()
@@ -374,7 +374,7 @@ namespace RaltaLor.ViewModel
                     // contains "ATOM" still sets ReaderConnected but raises no connected event.
                     if (!deviceName.ToUpper().Contains("ATOM"))
                     {
-                        DeviceConnectedEvent(this, new MsrDeviceConnectedEventArgs(deviceName));
+                        DeviceConnectedEvent(deviceName);
                     }
                 }
             }
@@ -382,7 +382,7 @@ namespace RaltaLor.ViewModel
             {
                 ReaderEnabled = false;
                 // An event with no device name signals the disconnection to listeners.
-                if (DeviceConnectedEvent != null) DeviceConnectedEvent(this, new MsrDeviceConnectedEventArgs());
+                if (DeviceConnectedEvent != null) DeviceConnectedEvent(null);
                 ClearData();
             }
         }
@@ -392,11 +392,11 @@ namespace RaltaLor.ViewModel
             // other kind lingers.
             ClearData();
             var packetType = MsrDllMethods.GetPacketType();
-            // Exposes the enum member name, for example "PKT_MRP".
+            // Exposes the enum member name, for example "MRZ".
             DataType = packetType.ToString();
 
-            // Every packet type other than PKT_MRP is treated as card stripe data.
-            if (packetType == MsrDllMethods.PacketType.PKT_MRP)
+            // Every packet type other than MRZ is treated as card stripe data.
+            if (packetType == MsrDllMethods.PacketType.MRZ)
             {
                 UpdateMrzData();
             }
