@@ -15,12 +15,10 @@ namespace VelraVan.Tests
             MultipleImageFormat = new MultipleFormat("multipleImageFormat", false);
             MultipleRfidImageFormat = new MultipleFormat("multipleRfidImagesFormat", false);
             MultipleFaceDetectImageFormat = new MultipleFormat("multipleFaceDetectImagesFormat", false);
-            LocationOfMultipleImages = "Default";
-            LocationOfPDFImages = "Default";
         }
 
-        public uint DataGroups { get; set; }
-
+        public bool ShowTiming { get; set; }
+        public int TimeDelay { get; set; }
         public bool RotateImage { get; set; }
         public bool InfraRedImage { get; set; }
         public bool ColourImage { get; set; }
@@ -34,21 +32,31 @@ namespace VelraVan.Tests
         public bool RegisterImageCallback { get; set; }
         public bool RegisterMrzCallback { get; set; }
         public bool RegisterRfidDataCallback { get; set; }
+        public bool SaveRfidDataGroups { get; set; }
         public bool RegisterValidationCallback { get; set; }
         public bool RegisterValidationFlipCallback { get; set; }
+        public List<DataGroup> RfidDataGroups { get; set; }
         public bool RegisterFaceDetectImageCallback { get; set; }
         public bool RegisterBadDecodeCallback { get; set; }
         public bool PassiveAuthentication { get; set; }
         public bool ActiveAuthentication { get; set; }
         public ushort AccessControlProtocol { get; set; }
         public bool EAC { get; set; }
+        public bool MrzHistoryCountEnabled { get; set; }
+        public int MrzHistoryCount { get; set; }
         public bool SetDetectionBorder { get; set; }
         public ushort XFaceDetectionBorder { get; set; }
         public ushort YFaceDetectionBorder { get; set; }
+        public bool StartReader { get; set; }
+        public bool AddUserComment_MSR { get; set; }
+        public bool AddUserComment_SmartCard { get; set; }
+        public bool AddUserComment_BarCodes { get; set; }
+        public bool AddUserComment_MRZ { get; set; }
         public bool MrzValidation { get; set; }
         public bool AdditionalDocDecode { get; set; }
         public bool EnableSounder { get; set; }
         public ushort SounderDirect { get; set; }
+        public ushort MinimumAge { get; set; }
         public bool IncludeImages { get; set; }
         public MultipleFormat MultipleImageFormat { get; set; }
         public bool MultipleImageColour { get; set; }
@@ -59,27 +67,46 @@ namespace VelraVan.Tests
         public MultipleFormat MultipleRfidImageFormat { get; set; }
         public MultipleFormat MultipleFaceDetectImageFormat { get; set; }
         public string LocationOfMultipleImages { get; set; }
+        public string LocationOfRfidDataGroups { get; set; }
         public string LocationOfPDFImages { get; set; }
         public ImageFilenameFormat ImageFilenameFormat { get; set; }
         public bool EnableBarCoding { get; set; }
         public bool EnableMultiBarcodes { get; set; }
         public bool EnableBarcodeOnly { get; set; }
+        public string FirstIllumination { get; set; }
         public ushort DecodePreference { get; set; }
         public bool AutomaticStartup { get; set; }
         public bool SavePDFByDefault { get; set; }
+        public bool PdfSaveColourImage { get; set; }
+        public bool PdfSaveIRImage { get; set; }
+        public bool PdfSaveUVImage { get; set; }
+        public bool PdfSaveRFIDImage { get; set; }
+        public bool PdfSaveFaceDetectImage { get; set; }
         public string ImagesFolder { get; set; }
         public ImageFileExtension ImageFileFormat { get; set; }
         public DestinationApplicationSelection DestinationApplication { get; set; }
         public string SelectedOpenDocument { get; set; }
         public bool SelectedOpenDocumentHasFocus { get; set; }
         public string ApplicationName { get; set; }
+        public bool getWindowsCommands { get; set; }
+
         public uint ConstructDataGroupInt()
         {
-            return DataGroups;
+            return 0;
         }
+
         public int GetIlluminationPreference()
         {
             return 0;
+        }
+
+        public void UpdateConfigurationFile()
+        {
+        }
+
+        public bool HasChanged()
+        {
+            return false;
         }
     }
 }

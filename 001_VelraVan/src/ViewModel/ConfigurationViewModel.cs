@@ -871,7 +871,7 @@ namespace VelraVan.ViewModel
                 // Only the field changes here. The configuration gets the value at the next
                 // reinitialise, and Save alone does not write it.
                 _registerValidationCb = value;
-                OnPropertyChanged("cbisMrzValidationEnabled");
+                OnPropertyChanged("cbisValidationEnabled");
             }
         }
 

@@ -43,7 +43,8 @@ namespace VelraVan.ViewModel
             {
                 // The history file sits in a subfolder of the user's Documents folder. Each line
                 // holds one entry with its three MRZ lines separated by commas.
-                string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\My Fabrikam Data";
+                string folder = Environment.GetFolderPath(Environment.SpecialFolder.Personal) + "\\My SydeVan Data";
+                Directory.CreateDirectory(folder);
 
                 return folder + "\\PreviousMRZItems.txt";
             }
