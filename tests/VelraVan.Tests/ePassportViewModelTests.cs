@@ -8,7 +8,8 @@ using Xunit;
 namespace VelraVan.Tests
 {
     /// <summary>
-    /// The MRZ history that the ePassport tab keeps in the user's documents.
+    /// The MRZ history that the ePassport tab keeps in the user's documents; a history already
+    /// there is put back afterwards.
     /// </summary>
     public class ePassportViewModelTests : IDisposable
     {
@@ -19,12 +20,19 @@ namespace VelraVan.Tests
         public ePassportViewModelTests()
         {
             _wrapper = new VideoOCRWrapper(_config);
-            File.Delete(_history);
+            if (File.Exists(_history))
+            {
+                File.Move(_history, _history + ".kept");
+            }
         }
 
         public void Dispose()
         {
             File.Delete(_history);
+            if (File.Exists(_history + ".kept"))
+            {
+                File.Move(_history + ".kept", _history);
+            }
             _wrapper.Dispose();
         }
 
