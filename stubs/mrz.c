@@ -10,6 +10,7 @@ int mrz_read(mrz_document *document, const char *path)
 {
     char line[256];
     FILE *file = path ? fopen(path, "r") : NULL;
+    memset(document->lines, 0, sizeof document->lines);
     document->line_count = 0;
     if (!file) return 0;
     while (document->line_count < 3 && fgets(line, sizeof line, file)) {
