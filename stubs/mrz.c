@@ -15,7 +15,7 @@ int mrz_read(mrz_document *document, const char *path)
     if (!file) return 0;
     while (document->line_count < 3 && fgets(line, sizeof line, file)) {
         line[strcspn(line, "\r\n")] = 0;
-        if (line[0]) snprintf(document->lines[document->line_count++], 64, "%.63s", line);
+        if (line[0]) snprintf(document->lines[document->line_count++], sizeof document->lines[0], "%s", line);
     }
     fclose(file);
     return document->line_count;

@@ -14,7 +14,7 @@ enum { F_RAW, F_NUMBER, F_DOB, F_EXPIRY, F_ISSUER, F_NATIONALITY, F_LAST, F_FIRS
 enum { C_NUMBER, C_DOB, C_EXPIRY, C_OPTIONAL, C_COMPOSITE, C_COUNT };
 
 typedef struct {
-    char lines[3][64];
+    char lines[3][128]; /* whole lines: a card's third track holds up to 107 characters */
     int line_count;
     char field[F_COUNT][96];
     char check[C_COUNT][2];

@@ -34,7 +34,7 @@ static struct {
     uint32_t swipe_parameter, connection_parameter;
     int packet;
     char tracks[3][128];
-    char account[32], holder[32], expiry[8], service[8], pvv[8], discretionary[64];
+    char account[32], holder[32], expiry[8], service[8], pvv[8], discretionary[128];
     mrz_document document;
 } msr = { .lock = PTHREAD_MUTEX_INITIALIZER };
 
@@ -82,8 +82,9 @@ static void read_swipe(const char *path)
     memset(msr.tracks, 0, sizeof msr.tracks);
     if (document->lines[0][0] == '%' || document->lines[0][0] == ';') {
         msr.packet = PACKET_MSR;
+        /* Track 1 starts with '%'; tracks 2 and 3 both start with ';', in that order. */
         for (int i = 0; i < document->line_count; i++) {
-            int track = document->lines[i][0] == ';' ? 1 : (i == 0 ? 0 : 2);
+            int track = document->lines[i][0] == '%' ? 0 : (msr.tracks[1][0] ? 2 : 1);
             snprintf(msr.tracks[track], sizeof msr.tracks[track], "%s", document->lines[i]);
         }
         parse_tracks();
@@ -174,15 +175,18 @@ EXPORT char *getDeviceName(void)
     return strdup(name);
 }
 
-EXPORT char *getTrackOneData(void) { return strdup(msr.tracks[0]); }
-EXPORT char *getTrackTwoData(void) { return strdup(msr.tracks[1]); }
-EXPORT char *getTrackThreeData(void) { return strdup(msr.tracks[2]); }
-EXPORT char *getAccountNumber(void) { return strdup(msr.account); }
-EXPORT char *getCardHolder(void) { return strdup(msr.holder); }
-EXPORT char *getExpiryDate(void) { return strdup(msr.expiry); }
-EXPORT char *getServiceCode(void) { return strdup(msr.service); }
-EXPORT char *getPvv(void) { return strdup(msr.pvv); }
-EXPORT char *getDiscretionaryData(void) { return strdup(msr.discretionary); }
+/* A track or field that the stripe does not hold is answered with null. */
+static char *held(const char *text) { return text[0] ? strdup(text) : NULL; }
+
+EXPORT char *getTrackOneData(void) { return held(msr.tracks[0]); }
+EXPORT char *getTrackTwoData(void) { return held(msr.tracks[1]); }
+EXPORT char *getTrackThreeData(void) { return held(msr.tracks[2]); }
+EXPORT char *getAccountNumber(void) { return held(msr.account); }
+EXPORT char *getCardHolder(void) { return held(msr.holder); }
+EXPORT char *getExpiryDate(void) { return held(msr.expiry); }
+EXPORT char *getServiceCode(void) { return held(msr.service); }
+EXPORT char *getPvv(void) { return held(msr.pvv); }
+EXPORT char *getDiscretionaryData(void) { return held(msr.discretionary); }
 EXPORT char *getLineOneData(void) { return strdup(msr.document.lines[0]); }
 EXPORT char *getLineTwoData(void) { return strdup(msr.document.line_count > 1 ? msr.document.lines[1] : ""); }
 EXPORT char *getLineThreeData(void) { return strdup(msr.document.line_count > 2 ? msr.document.lines[2] : ""); }

@@ -78,14 +78,34 @@ namespace VelraVan.Tests
             using (MsrViewModelBase reader = Reader())
             {
                 reader.MsrDetailsUpdated += (raw, data) => { tracks = raw; card = data; };
-                Swipe("%B4111111111111111^DOE/JOHN.MR^2512101123456789?\n;4111111111111111=2512101123456789?\n");
+                Swipe(TrackOne + "\n;4111111111111111=2512101123456789?\n" + TrackThree + "\n");
                 WaitFor(() => card != null);
                 Assert.Equal("MSR", reader.DataType);
             }
 
-            Assert.Equal(";4111111111111111=2512101123456789?", tracks.LineTwoData);
-            Assert.Equal(new[] { "4111111111111111", "MR JOHN DOE", "12/25", "101", "2345", "123456789" },
+            Assert.Equal(new[] { TrackOne, ";4111111111111111=2512101123456789?", TrackThree },
+                new[] { tracks.LineOneData, tracks.LineTwoData, tracks.LineThreeData });
+            Assert.Equal(new[] { "4111111111111111", "MR JOHN DOE", "12/25", "101", "2345", TrackOne.Substring(38, 40) },
                 new[] { card.AccountNumber, card.CardHolder, card.ExpiryDate, card.ServiceCode, card.PVV, card.DiscretionaryData });
+        }
+
+        // A first track of 79 characters and a third of 107, the longest a card holds.
+        private static readonly string TrackOne = "%B4111111111111111^DOE/JOHN.MR^2512101123456789" + new string('0', 31) + "?";
+        private static readonly string TrackThree = ";" + new string('0', 105) + "?";
+
+        [Fact]
+        public void ASwipeWithoutCardFieldsLeavesThemEmpty()
+        {
+            MsrData card = null;
+            using (MsrViewModelBase reader = Reader())
+            {
+                reader.MsrDetailsUpdated += (raw, data) => card = data;
+                Swipe("%B^^?\n");
+                WaitFor(() => card != null);
+            }
+
+            Assert.Null(card.ExpiryDate);
+            Assert.Null(card.CardHolder);
         }
 
         [Fact]

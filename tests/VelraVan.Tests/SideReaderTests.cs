@@ -32,7 +32,8 @@ namespace VelraVan.Tests
             using (SmartCardViewModel smartCard = new SmartCardViewModel())
             {
                 smartCard.SmartCardDetailsUpdated += (type, atr) => { lock (reports) reports.Add(new KeyValuePair<DeviceCardType, string>(type, atr)); };
-                File.WriteAllText(_card, "CONTACT\n3B8F8001804F0CA000000306030001000000006A\n");
+                File.WriteAllText(_card + ".part", "CONTACT\n3B8F8001804F0CA000000306030001000000006A\n");
+                File.Move(_card + ".part", _card);
                 MsrViewModelTests.WaitFor(() => { lock (reports) return reports.Count == 1; });
                 File.Delete(_card);
                 MsrViewModelTests.WaitFor(() => { lock (reports) return reports.Count == 2; });
