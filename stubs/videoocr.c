@@ -4,8 +4,10 @@
  * reader or window. It keeps the callbacks and settings it is given, reports one connected reader,
  * and on voStartRead, when VIDEOOCR_DOCUMENT names a file of MRZ lines, reads that document: it
  * decodes the MRZ fields by their positions, checks the check digits (mrz.c), and hands the result to the
- * registered MRZ (or bad decode), validation and status callbacks. Its getters answer from what it
- * was given and read. Only the exports RaltaLor's VideoOCRWrapper calls are here.
+ * registered MRZ (or bad decode), validation and status callbacks. With barcoding on, it then reads
+ * the barcodes of the file that VIDEOOCR_BARCODES names, a line each ("<symbology number> <text>"),
+ * and hands each to the barcode callback. Its getters answer from what it was given and read. Only
+ * the exports RaltaLor's VideoOCRWrapper calls are here.
  */
 #include <stdint.h>
 #include <stdio.h>
@@ -24,6 +26,7 @@ typedef void (*can_cb)(uint32_t *parameter, void *mrz_data, const char *can);
 typedef void (*plain_cb)(uint32_t *parameter);
 typedef void (*status_cb)(uint32_t *parameter, const char *status);
 typedef void (*any_cb)(void);
+typedef void (*barcode_cb)(uint32_t *parameter, int type, const char *data, int size);
 
 /* The 14 BOOLs of videoOCR.DLL_STATUS. */
 typedef struct {
@@ -39,8 +42,9 @@ static struct {
     can_cb can;
     plain_cb bad_decode, validation, flip;
     status_cb status;
+    barcode_cb barcode;
     /* The parameter values given at registration, handed back to each callback. */
-    uint32_t mrz_parameter, bad_decode_parameter, validation_parameter, status_parameter;
+    uint32_t mrz_parameter, bad_decode_parameter, validation_parameter, status_parameter, barcode_parameter;
     char can_value[64];
     char mrz_data[256];
     /* The document read last. */
@@ -128,6 +132,20 @@ static void read_document(void)
     if (reader.status) reader.status(&reader.status_parameter, "Document read");
 }
 
+static void read_barcodes(void)
+{
+    char line[512];
+    int type, offset;
+    FILE *file = getenv("VIDEOOCR_BARCODES") ? fopen(getenv("VIDEOOCR_BARCODES"), "r") : NULL;
+    if (!file) return;
+    while (fgets(line, sizeof line, file)) {
+        line[strcspn(line, "\r\n")] = 0;
+        if (sscanf(line, "%d %n", &type, &offset) == 1 && reader.barcode)
+            reader.barcode(&reader.barcode_parameter, type, line + offset, (int)strlen(line + offset));
+    }
+    fclose(file);
+}
+
 /* ---------- reader control ---------- */
 
 EXPORT BOOL voInitialiseReader(BOOL infrared, BOOL colour, BOOL uv, BOOL rfid, BOOL auto_stop)
@@ -143,6 +161,7 @@ EXPORT BOOL voStartRead(void)
     if (!reader.initialised) return 0;
     reader.started = 1;
     read_document();
+    if (reader.barcode_enabled) read_barcodes();
     return 1;
 }
 
@@ -178,6 +197,7 @@ EXPORT BOOL voRegisterBadDecodeCallback(plain_cb callback, uint32_t *parameter) 
 EXPORT BOOL voRegisterValidationCallback(plain_cb callback, uint32_t *parameter) { reader.validation = callback; reader.validation_parameter = *parameter; return 1; }
 EXPORT BOOL voRegisterValidationFlipCallback(plain_cb callback, uint32_t *parameter) { (void)parameter; reader.flip = callback; return 1; }
 EXPORT void voRegisterStatusCallback(status_cb callback, uint32_t *parameter) { reader.status = callback; reader.status_parameter = *parameter; }
+EXPORT void voRegisterBarcodeCallback(barcode_cb callback, uint32_t *parameter) { reader.barcode = callback; reader.barcode_parameter = *parameter; }
 /* No camera or chip: these callbacks are kept by the caller but never called here. */
 EXPORT BOOL voRegisterRfidMrzCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; return 1; }
 EXPORT BOOL voRegisterImageCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; return 1; }
@@ -187,7 +207,6 @@ EXPORT BOOL voRegisterFaceRecognitionCallback(any_cb callback, uint32_t *paramet
 EXPORT BOOL voRegisterMultipleImageCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; return 1; }
 EXPORT BOOL voRegisterMultipleRFIDImageCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; return 1; }
 EXPORT BOOL voRegisterMultipleFaceImageCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; return 1; }
-EXPORT void voRegisterBarcodeCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; }
 EXPORT void voRegisterSpecialBarcodeCallback(any_cb callback, uint32_t *parameter) { (void)callback; (void)parameter; }
 
 /* ---------- settings ---------- */

@@ -28,6 +28,7 @@ namespace VelraVan.Tests
         public void Dispose()
         {
             Environment.SetEnvironmentVariable("VIDEOOCR_DOCUMENT", null);
+            Environment.SetEnvironmentVariable("VIDEOOCR_BARCODES", null);
             Directory.Delete(_folder, true);
         }
 
@@ -117,6 +118,27 @@ namespace VelraVan.Tests
             Assert.True(badDecode);
             Assert.Equal(new[] { "P<UTOERIKSSON", "L898902C36" }, new[] { lines.LineOneData, lines.LineTwoData });
             Assert.Equal(0, decoded);
+        }
+
+        [Fact]
+        public void EachBarcodeReadBecomesOneHistoryRowOfItsTypeAndText()
+        {
+            _config.EnableBarCoding = true;
+            string barcodes = Path.Combine(_folder, "barcodes.txt");
+            File.WriteAllText(barcodes, "2 https://example.org\n1 DM-0001\n");
+            Environment.SetEnvironmentVariable("VIDEOOCR_BARCODES", barcodes);
+            List<BarCodeInfo> read = null;
+            using (VideoOCRWrapper wrapper = StartWith(null))
+            {
+                wrapper.BarCodeDetailsUpdated += list => read = list;
+                wrapper.InitialiseReader();
+                wrapper.StartReader();
+            }
+
+            int count = 0;
+            List<MrzHistoryDetails> rows = MrzHistoryDetails.Parse(read, "", ref count);
+            Assert.Equal(new[] { "Bar Code QR https://example.org", "Bar Code DATAMATRIX DM-0001" },
+                rows.ConvertAll(row => row.Type + " " + row.BarCodeType + " " + row.BarCode));
         }
 
         [Fact]

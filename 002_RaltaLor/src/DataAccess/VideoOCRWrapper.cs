@@ -406,14 +406,28 @@ namespace RaltaLor.DataAccess
         }
 
         /// <summary>
-        /// Saves what was read of the document through SaveDocument.
+        /// Saves what was read of the document through SaveDocument, with the images of the kinds
+        /// the PDF settings tick.
         /// </summary>
         public void SaveTheDocument(bool manualSave, string userComment)
         {
             using (SaveDocument saveDocument = new SaveDocument(_configData))
             {
-                saveDocument.Save(manualSave, GetImages(), _mrzData, _validation, _mrzVersusDg1,
+                saveDocument.Save(manualSave, Array.FindAll(GetImages(), image => IsPdfImage(image.Type)), _mrzData, _validation, _mrzVersusDg1,
                     new List<BarCodeInfo>(_barCodes), _barCodeParserData, userComment);
+            }
+        }
+
+        private bool IsPdfImage(BitmapImageData.BitmapType type)
+        {
+            switch (type)
+            {
+                case BitmapImageData.BitmapType.Colour: return _configData.PdfSaveColourImage;
+                case BitmapImageData.BitmapType.InfraRed: return _configData.PdfSaveIRImage;
+                case BitmapImageData.BitmapType.Ultraviolet: return _configData.PdfSaveUVImage;
+                case BitmapImageData.BitmapType.Rfid: return _configData.PdfSaveRFIDImage;
+                case BitmapImageData.BitmapType.FaceDetect: return _configData.PdfSaveFaceDetectImage;
+                default: return true;
             }
         }
 
@@ -711,17 +725,18 @@ namespace RaltaLor.DataAccess
         }
 
         /// <summary>
-        /// Asks for the individual image files in the configured formats.
+        /// Asks for the individual image files in the configured formats, when saving them is on.
         /// </summary>
         public void RegisterMultiImageCallback()
         {
             uint parameter = 0;
+            bool register = _configData.MultipleImageFormat.IsRequired;
             NativeMethods.voRegisterImageFormats(_configData.MultipleImageFormat.ConstructImageFormatInt());
             NativeMethods.voRegisterRFIDImageFormats(_configData.MultipleRfidImageFormat.ConstructImageFormatInt());
             NativeMethods.voRegisterFaceImageFormats(_configData.MultipleFaceDetectImageFormat.ConstructImageFormatInt());
-            NativeMethods.voRegisterMultipleImageCallback(_multiImageDelegate, ref parameter);
-            NativeMethods.voRegisterMultipleRFIDImageCallback(_multiImageDelegate, ref parameter);
-            NativeMethods.voRegisterMultipleFaceImageCallback(_multiImageFaceDelegate, ref parameter);
+            NativeMethods.voRegisterMultipleImageCallback(register ? _multiImageDelegate : null, ref parameter);
+            NativeMethods.voRegisterMultipleRFIDImageCallback(register ? _multiImageDelegate : null, ref parameter);
+            NativeMethods.voRegisterMultipleFaceImageCallback(register ? _multiImageFaceDelegate : null, ref parameter);
         }
 
         #endregion
@@ -1101,11 +1116,12 @@ namespace RaltaLor.DataAccess
         }
 
         /// <summary>
-        /// One barcode was read: its type and text join the document's barcodes, then the parser
-        /// fields when the driver parsed it.
+        /// One barcode was read: its record (document type "Bar Code", type, text) joins the
+        /// document's barcodes, then the parser fields when the driver parsed it.
         /// </summary>
         private void BarCodeCallback(ref uint parameter, int barCodeType, IntPtr barCodeData, int size)
         {
+            _barCodes.Add(new BarCodeInfo("DocType", "Bar Code"));
             _barCodes.Add(new BarCodeInfo("BarCodeType", BarCodeData.GetString(barCodeType)));
             _barCodes.Add(new BarCodeInfo("BarCode", Encoding.Default.GetString(ReadBytes(barCodeData, size))));
             if (BarCodeDetailsUpdated != null)
