@@ -1,5 +1,6 @@
 using System.Windows;
 using System.Windows.Controls;
+using VelraVan.ViewModel;
 
 namespace VelraVan.View
 {
@@ -11,6 +12,11 @@ namespace VelraVan.View
         public ConfigurationView()
         {
             InitializeComponent();
+        }
+
+        private void OpenPDFFolder_Click(object sender, RoutedEventArgs e)
+        {
+            ((ConfigurationViewModel)DataContext).OpenPDFFolder();
         }
     }
 }

@@ -1,3 +1,4 @@
+using System.ComponentModel;
 using System.Windows;
 using VelraVan.ViewModel;
 
@@ -11,6 +12,14 @@ namespace VelraVan.View
         public EngWindowView()
         {
             InitializeComponent();
+        }
+
+        // The main window keeps this window and shows it again from the menu: a close by the user
+        // hides it. The program's Shutdown still ends it.
+        private void Window_Closing(object sender, CancelEventArgs e)
+        {
+            e.Cancel = true;
+            Hide();
         }
 
         private void VideoSwitching_Click(object sender, RoutedEventArgs e)
