@@ -17,5 +17,12 @@ namespace VelraVan.Tests
                 Assert.Equal(new[] { 1, 1, 2, 2, 30, 15 }, new[] { span.Years, span.Months, span.Days, span.Hours, span.Minutes, span.Seconds });
             }
         }
+
+        [Fact]
+        public void AFourDigitYearDateTooShortToReadGivesTheFallbackDate()
+        {
+            Assert.Equal(new DateTime(1974, 8, 12), DateTimeSpan.MakeDateTimeFrom4DigitYear("12/08/1974"));
+            Assert.Equal(new DateTime(1970, 1, 1), DateTimeSpan.MakeDateTimeFrom4DigitYear(""));
+        }
     }
 }

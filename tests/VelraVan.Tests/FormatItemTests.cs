@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using System.Text.RegularExpressions;
+using System.Threading;
 using System.Windows.Forms;
+using System.Xml;
 using RaltaLor.FormatItem;
 using RaltaLor.Model;
 using Xunit;
@@ -50,6 +54,7 @@ namespace VelraVan.Tests
             template.Format.Add(new FormatItemMRZ(MrzDataType.RawMRZ, false, MRZFormat.CR));
             template.Format.Add(new FormatItemDate { Value = FormatItemDate.FormatStrings[2], Separator = "." });
             template.Format.AddRange(ConditionalItems());
+            template.Format.Add(new FormatItemMRZ(MrzDataType.IssuingState, false));
 
             try
             {
@@ -99,6 +104,46 @@ namespace VelraVan.Tests
 
             Assert.Equal(expected, item.GetFormattedValue(Passport()));
             Assert.Equal(Regex.Replace(expected, "[^<\r\n]", "*"), item.GetFormattedValue(Passport(), true));
+        }
+
+        [Fact]
+        public void DatePartItemsGiveTheirPartAndDatesTheirSeparator()
+        {
+            AamvaData licence = new AamvaData(new List<BarCodeParserData> { new BarCodeParserData((int)PDF417_AAMVA_DataType.DateOfBirth, "Date Of Birth", "19850314") });
+
+            Assert.Equal(new[] { "12", "8", "74" }, new[] { MrzDataType.DateOfBirthDay, MrzDataType.DateOfBirthMonth, MrzDataType.DateOfBirthYear }
+                .Select(part => new FormatItemMRZ(part, false).GetFormattedValue(Passport())));
+            Assert.Equal(new[] { "14", "3", "85" }, new[] { PDF417_AAMVA_DataType.DateOfBirthDay, PDF417_AAMVA_DataType.DateOfBirthMonth, PDF417_AAMVA_DataType.DateOfBirthYear }
+                .Select(part => new FormatItemAAMVA(part).GetFormattedValue(licence)));
+            Assert.Equal(DateTime.Today.ToString("dd-MM-yyyy", CultureInfo.InvariantCulture), new FormatItemDate { Value = "dd/MM/yyyy", Separator = "-" }.GetFormattedValue());
+        }
+
+        [Fact]
+        public void TemplateRegionsLoadOnceOnAnyLocaleAndCopiedItemsKeepTheirSettings()
+        {
+            Template template = new Template();
+            template.Regions.Add(new Region("Number", "R1", new System.Drawing.RectangleF(74.25f, 368.5f, 666f, 18.75f)));
+            template.Format.Add(new FormatItemExtractedText { Id = "R1", Region = template.Regions[0], RegularExpression = @"No:(\d+)" });
+            CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            XmlDocument saved;
+            try
+            {
+                Thread.CurrentThread.CurrentCulture = new CultureInfo("de-DE");
+                saved = template.SaveToXmlDocument();
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
+
+            Template loaded = new Template();
+            loaded.LoadFromXmlDocument("Numbers", saved);
+            loaded.LoadFromXmlDocument("Numbers", saved);
+
+            Assert.Equal(template.Regions[0].Outline, Assert.Single(loaded.Regions).Outline);
+            IFormatItem copy = Assert.Single(loaded.Format).Clone();
+            Assert.Equal("123", ((FormatItemExtractedText)copy).GetFormattedValue(new List<ExtractedTextDetails> { new ExtractedTextDetails { Id = "R1", Text = "No:123" } }));
+            Assert.Equal("Licence", ((FormatItemBarCodeInfo)new FormatItemBarCodeInfo { Item = "Licence" }.Clone()).Item);
         }
 
         [Fact]

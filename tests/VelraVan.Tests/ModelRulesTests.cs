@@ -1,6 +1,8 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.Linq;
+using System.Reflection;
 using System.Threading;
 using RaltaLor.Model;
 using Xunit;
@@ -41,6 +43,18 @@ namespace VelraVan.Tests
             MsrRawData lines = MsrRawData.Decode(raw);
 
             Assert.Equal(new[] { one, two, three }, new[] { lines.LineOneData, lines.LineTwoData, lines.LineThreeData });
+        }
+
+        [Fact]
+        public void AnIdCardMrzIsDecodedByPositionAndItsCountriesNamed()
+        {
+            MethodInfo decode = typeof(MrzData).Assembly.GetType("RaltaLor.Model.MrzDecoder").GetMethod("Decode");
+            MrzData card = (MrzData)decode.Invoke(null, new object[] { "I<UTOD231458907<<<<<<<<<<<<<<<7408122F1204159UTO<<<<<<<<<<<6ERIKSSON<<ANNA<MARIA<<<<<<<<<<" });
+
+            Assert.Equal(new[] { "D23145890", "740812", "F", "120415", "UTO", "ERIKSSON" },
+                new[] { card.DocumentNumber, card.DateOfBirth, card.Gender, card.DateOfExpiry, card.Nationality, card.LastName });
+            Assert.Equal(new[] { "Brunei Darussalam", "British Indian Ocean Territory", "Madagascar" },
+                new[] { "BRN", "IOT", "MDG" }.Select(code => CountryCodes.CountryCodeToNameMap[code]));
         }
 
         [Fact]

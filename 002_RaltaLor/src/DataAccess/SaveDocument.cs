@@ -126,6 +126,8 @@ namespace RaltaLor.DataAccess
                         );
                     return 0;
                 });
+                // A PDF that could not be built is logged, since nobody waits for the task.
+                t.ContinueWith(task => logger.Error("SaveDocument " + task.Exception), TaskContinuationOptions.OnlyOnFaulted);
             }
         }
 

@@ -208,7 +208,8 @@ namespace RaltaLor.DataAccess
 									{
 										addedItem = true;
 										MemoryStream imageStream = new MemoryStream();
-										BitmapImage2Bitmap(image.Bitmap).Save(imageStream, ImageFormat.Bmp);
+										using (System.Drawing.Bitmap bitmap = BitmapImage2Bitmap(image.Bitmap))
+											bitmap.Save(imageStream, ImageFormat.Bmp);
 										Image img = Image.GetInstance(imageStream.ToArray());
 
 										// Each page image is drawn at 20% of its size.
@@ -290,7 +291,12 @@ namespace RaltaLor.DataAccess
 					}
 				}
 				catch (System.Exception)
-				{ }
+				{
+					// A PDF that failed part way is no report: it is removed and the caller told.
+					fs.Close();
+					File.Delete(filename);
+					throw;
+				}
 			}
         }
 
@@ -306,9 +312,10 @@ namespace RaltaLor.DataAccess
 				BmpBitmapEncoder enc = new BmpBitmapEncoder();
 				enc.Frames.Add(BitmapFrame.Create(bitmapImage));
 				enc.Save(outStream);
-				System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream);
-
-				return new System.Drawing.Bitmap(bitmap);
+				using (System.Drawing.Bitmap bitmap = new System.Drawing.Bitmap(outStream))
+				{
+					return new System.Drawing.Bitmap(bitmap);
+				}
 			}
 		}
 

@@ -283,9 +283,10 @@ namespace RaltaLor.FormatItem
                         }
                         else if (formatItemConditionalIf.LHS.Format == ValueFormat.Date) {
                             string LHSStringOutput = string.Empty;
-                            // The left side is parsed with Convert.ToDateTime under the current
-                            // culture; an unparseable value throws out of FormatData.
-                            DateTime LHSDateTime = System.Convert.ToDateTime(GetFormattedOutput(formatItemConditionalIf.LHS, imagePathData, mrzData, msrRawData, msrData, barCodeData, aamvaData, currentCardType, ATR, rfidMrzData, data, ref LHSStringOutput));
+                            // The left side is parsed under the current culture; a date the
+                            // document lacks, or one that can't be read, meets no condition.
+                            DateTime LHSDateTime;
+                            bool LHSIsDate = DateTime.TryParse(GetFormattedOutput(formatItemConditionalIf.LHS, imagePathData, mrzData, msrRawData, msrData, barCodeData, aamvaData, currentCardType, ATR, rfidMrzData, data, ref LHSStringOutput), out LHSDateTime);
                             DateTime RHSDateTime;
                             // Check for no RHS formatted date
                             if (String.IsNullOrEmpty(formatItemConditionalIf.RHS))
@@ -316,11 +317,10 @@ namespace RaltaLor.FormatItem
                             }
                             else if (formatItemConditionalIf.ComparisonOperator == "Check Age >=") {
                                 // Here RHS holds a number of years, not a date. With birth date
-                                // 2000-06-01 and RHS 18, the condition is true only from the day
-                                // after 2018-06-01, because the comparison is strict.
+                                // 2000-06-01 and RHS 18, the condition is true from 2018-06-01.
                                 short age = System.Convert.ToInt16(formatItemConditionalIf.RHS);
                                 var validDate = LHSDateTime.Date.AddYears(age);
-                                valid = validDate < DateTime.Today;
+                                valid = validDate <= DateTime.Today;
                             }
                             else if (formatItemConditionalIf.ComparisonOperator == "Check Age <") {
                                 short age = System.Convert.ToInt16(formatItemConditionalIf.RHS);
@@ -330,9 +330,9 @@ namespace RaltaLor.FormatItem
                             else if (formatItemConditionalIf.ComparisonOperator == "Check Validity >=") {
                                 short expMonth = System.Convert.ToInt16(formatItemConditionalIf.RHS);
                                 // Here RHS holds a number of months. RHS 6 means the left-hand
-                                // date must fall more than six months from today.
+                                // date must fall six months or more from today.
                                 DateTime ddd = System.DateTime.Today.AddMonths(expMonth);
-                                valid = LHSDateTime > ddd;
+                                valid = LHSDateTime >= ddd;
                             }
                             else if (formatItemConditionalIf.ComparisonOperator == "Check Validity <") {
                                 short expMonth = System.Convert.ToInt16(formatItemConditionalIf.RHS);
@@ -342,6 +342,7 @@ namespace RaltaLor.FormatItem
                             else {
                                 supportedComparisonType = false;
                             }
+                            valid = valid && LHSIsDate;
                         }
                         else {
                             // Only String and Date formats are compared; any other format, or an
@@ -365,8 +366,12 @@ namespace RaltaLor.FormatItem
                         stringBuilder.Clear();
                         stringImagePairs.Add(pair);
                         // A new empty masked entry starts the segment that follows this image,
-                        // keeping indexes aligned with stringImagePairs.
+                        // keeping indexes aligned with stringImagePairs; an image with no text
+                        // before it first gets the empty entry of its own segment.
                         if (obfuscatedStrings != null) {
+                            if (obfuscatedStrings.Count == 0) {
+                                obfuscatedStrings.Add(string.Empty);
+                            }
                             obfuscatedStrings.Add(string.Empty);
                         }
                     }

@@ -123,6 +123,15 @@ namespace RaltaLor.FormatItem
             return dt.ToString(DateFormat == FormatStrings[0] ? "d" : DateFormat);
         }
 
+        /// <summary>
+        /// A day, month or year part formats with its own DateFormat, or with the first format of
+        /// its part list while DateFormat is still the index-0 marker.
+        /// </summary>
+        private string PartFormat(List<string> partFormats)
+        {
+            return DateFormat == FormatStrings[0] ? partFormats[0] : DateFormat;
+        }
+
         public string GetFormattedValue(AamvaData aamvaData)
         {
             return GetFormattedValue(aamvaData, false);
@@ -168,20 +177,21 @@ namespace RaltaLor.FormatItem
                         {
                             // A part item formats the whole date with its own DateFormat. With
                             // "%d", "%M" or "yyyy" it yields only that part; for example
-                            // 05/03/1990 with "%M" gives "5".
-                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(DateFormat);
+                            // 05/03/1990 with "%M" gives "5". The locale marker gives "%d", "%M"
+                            // or "yy".
+                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(PartFormat(FormatStringsDay));
                             sReturn = obfuscate ? DataObfuscation.Obfuscate(parsed) : parsed;
                         }
                             break;
                         case PDF417_AAMVA_DataType.DateOfBirthMonth:
                         {
-                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(DateFormat);
+                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(PartFormat(FormatStringsMonth));
                             sReturn = obfuscate ? DataObfuscation.Obfuscate(parsed) : parsed;
                         }
                             break;
                         case PDF417_AAMVA_DataType.DateOfBirthYear:
                         {
-                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(DateFormat);
+                            string parsed = DateTime.Parse(aamvaData.DOB).ToString(PartFormat(FormatStringsYear));
                             sReturn = obfuscate ? DataObfuscation.Obfuscate(parsed) : parsed;
                         }
 			                break;
@@ -201,25 +211,25 @@ namespace RaltaLor.FormatItem
 		                    sReturn = ParseAAMVADateString(aamvaData.IssueDate);
 		                    break;
                         case PDF417_AAMVA_DataType.IssueDateDay:
-                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(PartFormat(FormatStringsDay));
                             break;
                         case PDF417_AAMVA_DataType.IssueDateMonth:
-                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(PartFormat(FormatStringsMonth));
                             break;
                         case PDF417_AAMVA_DataType.IssueDateYear:
-                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.IssueDate).ToString(PartFormat(FormatStringsYear));
 			                break;
 		                case PDF417_AAMVA_DataType.ExpiryDate:
 		                    sReturn = ParseAAMVADateString(aamvaData.Expiry);
 		                    break;
                         case PDF417_AAMVA_DataType.ExpiryDateDay:
-                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(PartFormat(FormatStringsDay));
                             break;
                         case PDF417_AAMVA_DataType.ExpiryDateMonth:
-                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(PartFormat(FormatStringsMonth));
                             break;
                         case PDF417_AAMVA_DataType.ExpiryDateYear:
-                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(DateFormat);
+                            sReturn = DateTime.Parse(aamvaData.Expiry).ToString(PartFormat(FormatStringsYear));
                             break;
 
 		                case PDF417_AAMVA_DataType.VehicleClass:

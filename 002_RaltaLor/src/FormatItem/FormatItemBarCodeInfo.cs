@@ -17,7 +17,7 @@ namespace RaltaLor.FormatItem
 
         public IFormatItem Clone()
         {
-            return new FormatItemBarCodeInfo{Value = Value};
+            return new FormatItemBarCodeInfo{Value = Value, Item = Item};
         }
 
         public string Description { get { return "Field"; } }

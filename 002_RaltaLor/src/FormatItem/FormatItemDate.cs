@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using System;
+using System.Globalization;
 using RaltaLor.Model;
 using System.Xml;
 
@@ -112,7 +113,11 @@ namespace RaltaLor.FormatItem
             }
             else
             {
-                return System.DateTime.Today.ToString(Value);
+                // The chosen Separator stands for each "/" of the pattern, in place of the
+                // culture's.
+                DateTimeFormatInfo dateFormat = (DateTimeFormatInfo)DateTimeFormatInfo.CurrentInfo.Clone();
+                dateFormat.DateSeparator = Separator;
+                return System.DateTime.Today.ToString(Value, dateFormat);
             }
         }
 
@@ -132,9 +137,8 @@ namespace RaltaLor.FormatItem
 
         public bool LoadFromXml(XmlNode xmlNode, IFormatItemSerialiser formatItemSerialiser, List<Region> Regions)
         {
-            // A missing Value loads as empty, and formatting with an empty string falls back to
-            // the general date pattern rather than the short date.
-            Value = formatItemSerialiser.ReadAttribute(xmlNode, "Value", "");
+            // A missing Value loads as the locale-default marker, as a new item has.
+            Value = formatItemSerialiser.ReadAttribute(xmlNode, "Value", FormatStrings[0]);
             Separator = formatItemSerialiser.ReadAttribute(xmlNode, "Separator", DefaultDateSeparator);
 
             return true;

@@ -21,9 +21,8 @@ namespace RaltaLor.FormatItem
 
         public IFormatItem Clone()
         {
-            // Throws if Region is null. RegularExpression is not copied, so a clone loses any
-            // pattern.
-            return new FormatItemExtractedText() { Id = this.Id, Region = this.Region.Clone() };
+            // Throws if Region is null.
+            return new FormatItemExtractedText() { Id = this.Id, Region = this.Region.Clone(), RegularExpression = this.RegularExpression };
             
         }
 

@@ -81,12 +81,12 @@ namespace RaltaLor.FormatItem
 
             private set
             {
-                // The fallback is the colour image flag, not the colour image path flag, so a
-                // fallen-back item no longer matches the path flags.
+                // The fallback is the colour image path flag, so a fallen-back item still
+                // matches the path flags.
                 if (!_mapEnumNames.ContainsKey(value))
                 {
                     // make it safe if it's an invalid image path type
-                    value = ReaderDataType.ColourImage;
+                    value = ReaderDataType.ColourImagePath;
                 }
 
                 _readerDataType = value;

@@ -265,10 +265,10 @@ namespace RaltaLor.FormatItem
                             // Only a six-character YYMMDD value is converted. Anything else
                             // outputs "-". The same DateFormat is used as for the full date, so a
                             // day-only format such as "%d" or "dd" is what limits the output to
-                            // the day.
+                            // the day; the locale placeholder gives "%d" here and "%M" for a month.
                             if (!string.IsNullOrEmpty(mrzData.DateOfBirth) && mrzData.DateOfBirth.Length == 6)
                             {
-                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat, true);
+                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat == FormatStrings[0] ? FormatStringsDay[0] : DateFormat, true);
                             }
                             val = obfuscate ? DataObfuscation.Obfuscate(result) : result;
                             break;
@@ -278,7 +278,7 @@ namespace RaltaLor.FormatItem
                             string result = "-";
                             if (!string.IsNullOrEmpty(mrzData.DateOfBirth) && mrzData.DateOfBirth.Length == 6)
                             {
-                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat, true);
+                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat == FormatStrings[0] ? FormatStringsMonth[0] : DateFormat, true);
                             }
                             val = obfuscate ? DataObfuscation.Obfuscate(result) : result;
                             break;
@@ -295,8 +295,10 @@ namespace RaltaLor.FormatItem
                                 // are returned, for example "85".
                                 if (DateFormat.Contains("yyyy"))
                                 {
-                                    // int.Parse throws if the first two characters are not digits.
-                                    result = DateConverters.NormaliseYear(int.Parse(rawResult), true).ToString();
+                                    // A year that is not two digits keeps the "-" placeholder.
+                                    int year;
+                                    if (int.TryParse(rawResult, out year))
+                                        result = DateConverters.NormaliseYear(year, true).ToString();
                                 }
                                 else
                                 {
@@ -318,7 +320,7 @@ namespace RaltaLor.FormatItem
                             {
                                 // The third argument is true here even though this is an expiry
                                 // date, while the full expiry date passes false.
-                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat, true);
+                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat == FormatStrings[0] ? FormatStringsDay[0] : DateFormat, true);
                             }
                             break;
                         }
@@ -327,7 +329,7 @@ namespace RaltaLor.FormatItem
                             val = "-";
                             if (!string.IsNullOrEmpty(mrzData.DateOfExpiry) && mrzData.DateOfExpiry.Length == 6)
                             {
-                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat, true);
+                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat == FormatStrings[0] ? FormatStringsMonth[0] : DateFormat, true);
                             }
                             break;
                         }
@@ -339,7 +341,9 @@ namespace RaltaLor.FormatItem
                                 string rawResult = mrzData.DateOfExpiry.Substring(0, 2);
                                 if (DateFormat.Contains("yyyy"))
                                 {
-                                    val = DateConverters.NormaliseYear(int.Parse(rawResult), false).ToString();
+                                    int year;
+                                    if (int.TryParse(rawResult, out year))
+                                        val = DateConverters.NormaliseYear(year, false).ToString();
                                 }
                                 else
                                 {
@@ -596,11 +600,9 @@ namespace RaltaLor.FormatItem
             {
                 case MrzDataType.IssuingState:
                 case MrzDataType.Nationality:
-                    // This has an empty default, so Convert.ToBoolean throws when the attribute is
-                    // missing. The exception is caught in LoadFromXmlDocument, which then returns
-                    // the item only partly loaded. SaveToXml writes this attribute only when the
-                    // option is on.
-                    OutputCountryName = Convert.ToBoolean(formatItemSerialiser.ReadAttribute(xmlNode, "CountryName", ""));
+                    // SaveToXml writes this attribute only when the option is on, so a missing
+                    // attribute reads as "false".
+                    OutputCountryName = Convert.ToBoolean(formatItemSerialiser.ReadAttribute(xmlNode, "CountryName", "false"));
                     break;
                 case MrzDataType.DateOfBirth:
                 case MrzDataType.DateOfExpiry:

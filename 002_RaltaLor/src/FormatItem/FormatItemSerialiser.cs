@@ -129,6 +129,8 @@ namespace RaltaLor.FormatItem
             }
             catch (Exception)
             {
+                // An item that failed part way through loading is not returned.
+                return null;
             }
             return formatItemSerilisation as IFormatItem;
         }

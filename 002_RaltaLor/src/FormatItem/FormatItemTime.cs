@@ -68,9 +68,7 @@ namespace RaltaLor.FormatItem
     public bool LoadFromXml(XmlNode xmlNode, IFormatItemSerialiser formatItemSerialiser, List<Region> Regions)
     {
       Value = formatItemSerialiser.ReadAttribute(xmlNode, "Value", "");
-      // The load default "/" differs from the constructor default ":", so items saved without a
-      // Separator come back with "/".
-      Separator = formatItemSerialiser.ReadAttribute(xmlNode, "Separator", "/");
+      Separator = formatItemSerialiser.ReadAttribute(xmlNode, "Separator", DefaultTimeSeparator);
       return true;
     }
 

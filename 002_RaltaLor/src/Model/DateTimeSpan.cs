@@ -282,13 +282,12 @@ namespace RaltaLor.Model
 
 		public static DateTime MakeDateTimeFrom4DigitYear(string DateStr)
 		{
-			if (DateStr.Length > 10)
+			// Expects DD/MM/YYYY, day first; a longer input, or one too short for the slashes,
+			// gives the fallback date.
+			if (DateStr.Length > 10 || DateStr.Length < 6)
 			{
 				return new DateTime(1970, 01, 01);
 			}
-			// Expects DD/MM/YYYY, day first. An input shorter than 6 characters throws
-			// IndexOutOfRangeException here, because this check runs before the try and that
-			// exception is not caught.
 			if (DateStr[2] != '/' || DateStr[5] != '/')
 			{
 				return new DateTime(1970, 01, 01);
@@ -330,9 +329,8 @@ namespace RaltaLor.Model
         /// <returns></returns>
 		public static string CalculateAge(DateTime dateOfBirth)
 		{
-			// DateTime.Year is never 0, so this branch never runs and default(DateTime) gives an
-			// age based on year 1.
-			if(dateOfBirth.Year == 0)
+			// An unset date of birth, default(DateTime), has no age.
+			if(dateOfBirth == default(DateTime))
 			{
 				return "";
 			}
@@ -340,9 +338,8 @@ namespace RaltaLor.Model
 
 			ageYear = DateTime.Now.Year - dateOfBirth.Year;
 
-			// Comparing day of year shifts the birthday by one day across leap years, e.g. a 1 Mar
-			// birthday is day 60 in a common year but day 61 in a leap year.
-			if (DateTime.Now.DayOfYear < dateOfBirth.DayOfYear)
+			// One year less until this year's birthday.
+			if (DateTime.Now.Date < dateOfBirth.Date.AddYears(ageYear))
 				ageYear = ageYear - 1;
 
 			return ageYear.ToString();

@@ -56,7 +56,7 @@ namespace RaltaLor.Model
 						data.DocumentNumber = MRZ.Substring(5, 9).Replace("<", "");
 						data.OptionalDataOne = MRZ.Substring(15, 15).Replace("<", "");
 						data.DateOfBirth = MRZ.Substring(30, 6);
-						data.Gender = MRZ.Substring(36, 1);
+						data.Gender = MRZ.Substring(37, 1);
 						data.DateOfExpiry = MRZ.Substring(38, 6);
 						data.Nationality = MRZ.Substring(45, 3).Replace("<", "");
 						data.OptionalDataTwo = MRZ.Substring(48, 11).Replace("<", "");

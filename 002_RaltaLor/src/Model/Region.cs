@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Globalization;
 using System.Windows;
 using System.Xml;
 
@@ -78,21 +79,20 @@ namespace RaltaLor.Model
 			childElement.Attributes.Append(attribute);
 				
 			attribute = xmlDocument.CreateAttribute("Left");
-			// Written with culture-sensitive ToString, which matches the culture-sensitive parse
-			// on load only on the same locale.
-			attribute.Value = Outline.Left.ToString();
+			// Written and read with the invariant culture, so a file loads the same on any locale.
+			attribute.Value = Outline.Left.ToString(CultureInfo.InvariantCulture);
 			childElement.Attributes.Append(attribute);
 
 			attribute = xmlDocument.CreateAttribute("Top");
-			attribute.Value = Outline.Top.ToString();
+			attribute.Value = Outline.Top.ToString(CultureInfo.InvariantCulture);
 			childElement.Attributes.Append(attribute);
 
 			attribute = xmlDocument.CreateAttribute("Right");
-			attribute.Value = Outline.Right.ToString();
+			attribute.Value = Outline.Right.ToString(CultureInfo.InvariantCulture);
 			childElement.Attributes.Append(attribute);
 
 			attribute = xmlDocument.CreateAttribute("Bottom");
-			attribute.Value = Outline.Bottom.ToString();
+			attribute.Value = Outline.Bottom.ToString(CultureInfo.InvariantCulture);
 			childElement.Attributes.Append(attribute);
 		}
 
@@ -120,17 +120,15 @@ namespace RaltaLor.Model
 			XmlAttribute rightAttribute = node.Attributes.GetNamedItem("Right") as XmlAttribute;
 			XmlAttribute bottomAttribute = node.Attributes.GetNamedItem("Bottom") as XmlAttribute;
 			// Coordinates are stored as edges in the XML and converted to a width and height here.
-			// Convert uses the current culture, so values written under a different decimal
-			// separator can fail to parse or be misread.
 			if (leftAttribute   != null && topAttribute    != null && 
 				rightAttribute  != null && bottomAttribute != null)
 			{
                 // (left,top) (right,bottom) used to be (left,top) (width,height)
                 RectangleF outline = new RectangleF(
-					(float)Convert.ToDouble(leftAttribute.Value),
-					(float)Convert.ToDouble(topAttribute.Value),
-					Convert.ToSingle(Convert.ToDouble(rightAttribute.Value) - Convert.ToDouble(leftAttribute.Value)),
-					Convert.ToSingle(Convert.ToDouble(bottomAttribute.Value) - Convert.ToDouble(topAttribute.Value)));
+					(float)Convert.ToDouble(leftAttribute.Value, CultureInfo.InvariantCulture),
+					(float)Convert.ToDouble(topAttribute.Value, CultureInfo.InvariantCulture),
+					Convert.ToSingle(Convert.ToDouble(rightAttribute.Value, CultureInfo.InvariantCulture) - Convert.ToDouble(leftAttribute.Value, CultureInfo.InvariantCulture)),
+					Convert.ToSingle(Convert.ToDouble(bottomAttribute.Value, CultureInfo.InvariantCulture) - Convert.ToDouble(topAttribute.Value, CultureInfo.InvariantCulture)));
 				Outline = outline;
 				// A region without an Id gets a new GUID, so loading it twice gives different Ids.
 				if (idAttribute != null && !string.IsNullOrEmpty(idAttribute.Value))

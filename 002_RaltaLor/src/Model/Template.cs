@@ -152,6 +152,8 @@ namespace RaltaLor.Model
 
             // Format and DestinationApplication nodes are only recorded here. They are read after
             // the loop, so format items resolve against every region whatever the element order.
+            // Regions from earlier loads or UI edits are discarded, as the format items are below.
+            this.Regions.Clear();
             foreach (XmlNode node in xmlDocument.DocumentElement)
             {
                 if (node.Name == "Region")

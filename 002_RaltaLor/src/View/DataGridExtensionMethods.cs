@@ -154,8 +154,8 @@ namespace RaltaLor.View
                                     // come back null and leave the width unchanged.
                                     if (cell != null)
                                         {
-                                        if (columnWidths[iColumn] < cell.Column.ActualWidth)
-                                            columnWidths[iColumn] = cell.Column.ActualWidth;
+                                        if (columnWidths[iColumn] < cell.ActualWidth)
+                                            columnWidths[iColumn] = cell.ActualWidth;
                                         }
                                     }//NEXT iColumn
                                 }
@@ -195,6 +195,14 @@ namespace RaltaLor.View
 
             // Attach a lambda our handler to the dataGrid' ItemsChanged event.
             dataGrid.ItemContainerGenerator.ItemsChanged += new System.Windows.Controls.Primitives.ItemsChangedEventHandler(handler);
+            // Unloading detaches it again; the next Loaded installs it anew.
+            RoutedEventHandler unloaded = null;
+            unloaded = (sender, eventArgs) =>
+                {
+                dataGrid.ItemContainerGenerator.ItemsChanged -= new System.Windows.Controls.Primitives.ItemsChangedEventHandler(handler);
+                dataGrid.Unloaded -= unloaded;
+                };
+            dataGrid.Unloaded += unloaded;
             // Call our handler now in case the grid is already created. Sometimes this can happen
             // despite our attempt to delay getting the information until the grid is all completed.
             handler(dataGrid, null);

@@ -41,7 +41,7 @@ namespace RaltaLor.View
             FormatItemMRZCountryCodeConfigurationViewModel model = DataContext as FormatItemMRZCountryCodeConfigurationViewModel;
             if (model != null)
                 {
-                RegionInfo deviceregion = new RegionInfo(CultureInfo.CurrentCulture.LCID);
+                RegionInfo deviceregion = RegionInfo.CurrentRegion;
                 // Only ShowCountryName comes from the model. The data type, flag and format are
                 // fixed here so the sample changes only with that option.
                 FormatItemMRZ format = new FormatItemMRZ(MrzDataType.Nationality, false, MRZFormat.Unformatted);

@@ -41,8 +41,8 @@ namespace RaltaLor.ViewModel
 
         /// <summary>
         /// Updates the first entry whose Name matches instead of adding a duplicate. The entry
-        /// raises no change notification of its own, so the change is announced on
-        /// ComponentVersions instead.
+        /// raises no change notification of its own, so it is replaced in ComponentVersions,
+        /// which announces the replacement.
         /// </summary>
         public void AddVersionInfo(string name, string version)
         {
@@ -50,8 +50,7 @@ namespace RaltaLor.ViewModel
             {
                 if (componentName.Name == name)
                 {
-                    componentName.Version = version;
-                    OnPropertyChanged("ComponentVersions");
+                    ComponentVersions[ComponentVersions.IndexOf(componentName)] = new ComponentVersionInfo() { Name = name, Version = version };
                     return;
                 }
             }

@@ -265,11 +265,11 @@ namespace RaltaLor.ViewModel
             //Fix for ZENRENEX-49, strip off multiple spaces from the cardholder name
             msrData.CardHolder = MsrData.ParseCardHolder(msrData.CardHolder);
 
-            if (msrData.ExpiryDate != null)
+            if (msrData.ExpiryDate != null && msrData.ExpiryDate.Length >= 2)
             {
                 // Moves the last two characters in front of the rest with a slash between, so
-                // "2512" becomes "12/25". A null value is skipped, and a value shorter than two
-                // characters throws.
+                // "2512" becomes "12/25". A null value, or one shorter than two characters, is
+                // kept as it came.
                 msrData.ExpiryDate = msrData.ExpiryDate.Substring(2) + "/" +  msrData.ExpiryDate.Substring(0, msrData.ExpiryDate.Length - 2);
             }
 
