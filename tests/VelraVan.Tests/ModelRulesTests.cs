@@ -4,7 +4,9 @@ using System.Globalization;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using RaltaLor.DataAccess;
 using RaltaLor.Model;
+using VelraVan.ViewModel;
 using Xunit;
 
 namespace VelraVan.Tests
@@ -22,6 +24,21 @@ namespace VelraVan.Tests
             string expiry = DateTime.Now.AddMonths(monthsAhead).ToString("dd/MM/yyyy", CultureInfo.InvariantCulture);
 
             Assert.Equal(expected, new ValidationData(10, "Expiry Date", expiry).ExpiryState);
+        }
+
+        [Fact]
+        public void AValidationResultFillsTheFieldAtEachPosition()
+        {
+            ValidationClass result = new ValidationClass();
+            for (int position = VideoOCRWrapper.Validation_Type; position <= VideoOCRWrapper.Validation_Result; position++)
+            {
+                result.Data.Add(new ValidationData(position, "Field", "Value " + position));
+            }
+            ValidationViewModel view = new ValidationViewModel();
+
+            view.ValidationUpdateEvent(result);
+
+            Assert.Equal(new[] { "Value 7", "Value 8", "Value 9" }, new[] { view.PlaceOfBirth, view.Nationality, view.DocumentNumber });
         }
 
         [Fact]

@@ -65,6 +65,7 @@ namespace VelraVan.Model
 
         private List<BarCodeInfo> _barCodeInfoList;
         private List<BarCodeParserData> _barCodeParserDataList;
+        private MrzData _documentMrzData;
         private TimeSpan _mrzDetailsListSpan;
         private ValidationClass _validationData;
         private VideoOCRWrapper _videoOCRWrapper;
@@ -155,11 +156,13 @@ namespace VelraVan.Model
             System.Windows.Application.Current.Dispatcher.Invoke(() => {
                 if (_inputCommentView != null)
                 {
-                    _inputCommentView.Hide();
+                    // The window is closed without its Closed handler, so closing never re-enters
+                    // UserComment_Closed and the window is released.
+                    _inputCommentView.Closed -= UserComment_Closed;
+                    _inputCommentView.Close();
                 }
             });
-            // Hide does not raise Closed, so hiding never re-enters UserComment_Closed. The field
-            // is cleared so the next Show builds a fresh window.
+            // The field is cleared so the next Show builds a fresh window.
             _inputCommentView = null;
         }
 
@@ -210,10 +213,10 @@ namespace VelraVan.Model
                 return;
             }
 
-            // The MRZ only counts when it has raw text. This _mrzData is usually filled by the
+            // The MRZ only counts when it has raw text. _documentMrzData is filled by the
             // three-argument UpdateMrzDetails overload, which does not flush. Without a comment
             // setting, the record is flushed right away.
-            if ((_configData.AddUserComment_MRZ && _mrzData != null && !String.IsNullOrEmpty(_mrzData.RawMrz)) ||
+            if ((_configData.AddUserComment_MRZ && _documentMrzData != null && !String.IsNullOrEmpty(_documentMrzData.RawMrz)) ||
                 (_configData.AddUserComment_BarCodes && (_barCodeInfoList.Count > 0 || _barCodeParserDataList.Count > 0)))
             {
                 ShowUserCommentDialog();
@@ -328,11 +331,11 @@ namespace VelraVan.Model
                 }
                 _barCodeParserDataList.Clear();
 
-                if ((MrzDataUpdated != null) && (_mrzData != null))
+                if ((MrzDataUpdated != null) && (_documentMrzData != null))
                 {
-                    MrzDataUpdated(_mrzData, UserComment, _mrzDetailsListSpan);
+                    MrzDataUpdated(_documentMrzData, UserComment, _mrzDetailsListSpan);
                 }
-                _mrzData = null;
+                _documentMrzData = null;
 
                
                 if ((ValidationUpdated != null) && (_validationData != null))
@@ -442,14 +445,14 @@ namespace VelraVan.Model
         }
 
         /// <summary>
-        /// This only stores the data, with no flush and no dialog. The data waits for
-        /// ProcessDocument.
+        /// This only stores the document's data, apart from a standalone MRZ read, with no flush
+        /// and no dialog. The data waits for ProcessDocument.
         /// </summary>
         public void UpdateMrzDetails(MrzData mrzData, TimeSpan span, AdditionalMrzData additionalData)
         {
             logger.Trace("DocumentDataStore.UpdateMrzDetails(MrzData mrzData, TimeSpan span)");
 
-            _mrzData = mrzData;
+            _documentMrzData = mrzData;
             _mrzDetailsListSpan = span;
         }
 
@@ -513,10 +516,11 @@ namespace VelraVan.Model
 
         public void UserComment_Closed(object sender, EventArgs e)
         {
-            UserComment_Cancel();
-            // A closed WPF window cannot be shown again, so the field is dropped and CreateWindow
-            // builds a new one. The flush below runs whatever the document state.
+            // A closed WPF window cannot be shown again, so the field is dropped first (nothing
+            // closes it twice) and CreateWindow builds a new one. The flush below runs whatever
+            // the document state.
             _inputCommentView = null;
+            UserComment_Cancel();
             ProcessDocument();
         }
         #endregion

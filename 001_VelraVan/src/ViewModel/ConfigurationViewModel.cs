@@ -479,18 +479,23 @@ namespace VelraVan.ViewModel
 
         /// <summary>
         /// Process.Start with a folder as FileName opens it in the shell, because UseShellExecute
-        /// defaults to true on .NET Framework. Only InvalidOperationException is reported in a
-        /// message box; any other exception reaches the caller.
+        /// defaults to true on .NET Framework. InvalidOperationException, and Win32Exception for a
+        /// folder that is missing or cannot be opened, are reported in a message box; any other
+        /// exception reaches the caller.
         /// </summary>
         public void OpenPDFFolder()
         {
             string folderPath = _configData.LocationOfPDFImages;
             try
             {
-               var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } };
-               p.Start();
+               using (var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } })
+                   p.Start();
             }
             catch (InvalidOperationException ex)
+            {
+                MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
+            }
+            catch (System.ComponentModel.Win32Exception ex)
             {
                 MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
             }
@@ -909,10 +914,14 @@ namespace VelraVan.ViewModel
             var folderPath = _configData.LocationOfMultipleImages;
             try
             {
-                var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } };
-                p.Start();
+                using (var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } })
+                    p.Start();
             }
             catch (InvalidOperationException ex)
+            {
+                MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
+            }
+            catch (System.ComponentModel.Win32Exception ex)
             {
                 MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
             }

@@ -122,10 +122,14 @@ namespace VelraVan.ViewModel
             var folderPath = _videoOCRWrapper.GetConfiguration().LocationOfMultipleImages;
             try
             {
-                var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } };
-                p.Start();
+                using (var p = new System.Diagnostics.Process { StartInfo = { FileName = folderPath } })
+                    p.Start();
             }
             catch (InvalidOperationException ex)
+            {
+                MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
+            }
+            catch (System.ComponentModel.Win32Exception ex)
             {
                 MessageBox.Show(string.Format("Error starting explorer: {0} ", ex.ToString()));
             }

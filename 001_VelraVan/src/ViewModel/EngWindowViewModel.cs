@@ -168,10 +168,12 @@ namespace VelraVan.ViewModel
         }
 
         /// <summary>
-        /// Releases nothing. The wrapper is passed in by the caller, so it is not terminated here.
+        /// Stops handling the wrapper's status changes. The wrapper is passed in by the caller, so
+        /// it is not terminated here.
         /// </summary>
         public void Dispose()
         {
+            _videoOCRWrapper.StatusUpdated -= StatusUpdated;
         }
 
         /***************************************************************************
@@ -996,7 +998,7 @@ namespace VelraVan.ViewModel
                     BarCodeVisibleIlluminationChecked = true;
                     break;
                 case 1:
-                    _BarCodeNoneIlluminationChecked = true;
+                    BarCodeNoneIlluminationChecked = true;
                     break;
                 // Any illumination preference other than 0 or 1 is written back as "ir" and shown
                 // as the default choice.

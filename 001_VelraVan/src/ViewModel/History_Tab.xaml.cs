@@ -111,6 +111,8 @@ namespace VelraVan.ViewModel
                 _documentDataStore.MsrDetailsUpdated -= UpdateMsrDetails;
                 _documentDataStore.SmartCardDetailsUpdated -= UpdateSmartCardDetails;
                 _documentDataStore.BarCodeDetailsUpdated -= UpdateBarCodeDetails;
+                _documentDataStore.ValidationUpdated -= UpdateValidation;
+                _documentDataStore.BarcodeParserUpdated -= UpdateBarcodeParserData;
                 base.Dispose(disposing);
             }
         }

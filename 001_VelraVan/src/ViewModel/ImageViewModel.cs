@@ -1428,7 +1428,7 @@ namespace VelraVan.ViewModel
             {
                 // Only the Seconds and Milliseconds parts of the read time are shown, so a read at
                 // 4 s 812 ms reads 4.812s.
-                tbMrzTime = String.Format("{0}.{1}s", ts.Seconds, ts.Milliseconds);
+                tbMrzTime = String.Format("{0}.{1:000}s", ts.Seconds, ts.Milliseconds);
             }
 
             // The age check goes back to a cross before MrzDOB below may set a tick. The MRZ check
@@ -1743,20 +1743,24 @@ namespace VelraVan.ViewModel
             RFIDMrzLine2 = mrzData.LineTwo;
             RFIDMrzLine3 = mrzData.LineThree;
 
+            // IDL dates carry a four-digit year, so the parts come from the date read as above,
+            // in the two-digit form the MRZ fields show.
             string date = mrzData.DateOfBirth;
             if (false == string.IsNullOrEmpty(mrzData.DateOfBirth))
             {
-                RFIDMrzDobYear = date.Substring(0, 2);
-                RFIDMrzDobMonth = date.Substring(2, 2);
-                RFIDMrzDobDay = date.Substring(4, 2);
+                DateTime dateOfBirth = DateTimeSpan.MakeDateTimeFrom4DigitYear(date);
+                RFIDMrzDobYear = dateOfBirth.ToString("yy");
+                RFIDMrzDobMonth = dateOfBirth.ToString("MM");
+                RFIDMrzDobDay = dateOfBirth.ToString("dd");
             }
 
             date = mrzData.DateOfExpiry;
             if (false == string.IsNullOrEmpty(mrzData.DateOfExpiry))
             {
-                RFIDMrzDoeYear = date.Substring(0, 2);
-                RFIDMrzDoeMonth = date.Substring(2, 2);
-                RFIDMrzDoeDay = date.Substring(4, 2);
+                DateTime expiry = DateTimeSpan.MakeDateTimeFrom4DigitYear(date);
+                RFIDMrzDoeYear = expiry.ToString("yy");
+                RFIDMrzDoeMonth = expiry.ToString("MM");
+                RFIDMrzDoeDay = expiry.ToString("dd");
             }
 
             ShowRfidData = true;
@@ -4720,6 +4724,14 @@ namespace VelraVan.ViewModel
                 _videoOCRWrapper.UpdateRfidComSodStatus -= this.UpdateRfidComSodStatus;
                 _videoOCRWrapper.BarCodeDetailsUpdated -= this.UpdateBarCodeDetails;
                 _videoOCRWrapper.UpdateBarcodeParserData -= this.UpdateBarcodeParserData;
+                _videoOCRWrapper.MrzRawDataUpdated -= this.UpdateMrzRawData;
+                _videoOCRWrapper.CanDataUpdated -= this.UpdateCanDetails;
+                _videoOCRWrapper.CanNumberUpdated -= this.UpdateCanNumber;
+                _videoOCRWrapper.RfidDg1Updated -= this.UpdateRfidDetails;
+                _videoOCRWrapper.IDLDataUpdated -= this.UpdateIDLDetails;
+                _videoOCRWrapper.SpecialBarCodeUpdated -= this.UpdateSpecialBarCode;
+                _videoOCRWrapper.UpdateFaceMatchStatus -= this.UpdateFaceMatchStatus;
+                _videoOCRWrapper.UpdateAccessControlStatus -= this.UpdateAccessControlStatus;
 
                 base.Dispose(disposing);
             }
@@ -4834,7 +4846,7 @@ namespace VelraVan.ViewModel
                     
                     // The colour time is the image's own Duration, not a delta, because it is the
                     // base for the other timings.
-                    this.tbColourTime = String.Format("{0}.{1}s",
+                    this.tbColourTime = String.Format("{0}.{1:000}s",
                     imageDetails.Duration.Seconds, imageDetails.Duration.Milliseconds);
                 }
             }
@@ -4907,14 +4919,14 @@ namespace VelraVan.ViewModel
             if (baseTime.TotalMilliseconds > 0)
             {
                 TimeSpan ts = imageDuration.Subtract(baseTime);
-                computedDifference = String.Format("{0}.{1}s", ts.Seconds, ts.Milliseconds);
+                computedDifference = String.Format("{0}.{1:000}s", ts.Seconds, ts.Milliseconds);
             }
             else if (imageDuration.TotalMilliseconds > 0)
             {
                 // This changes only the local parameter. Apart from resets to zero, _imageBaseTime
                 // changes only when a colour image arrives.
                 baseTime = imageDuration;
-                computedDifference = String.Format("{0}.{1}s", baseTime.Seconds, baseTime.Milliseconds);
+                computedDifference = String.Format("{0}.{1:000}s", baseTime.Seconds, baseTime.Milliseconds);
             }
 
             return computedDifference;
@@ -5626,17 +5638,17 @@ namespace VelraVan.ViewModel
                                     AAMVASurname = info.ParserValue;
                                     break;
                                 case "Date Of Birth":
-                                    // The age comes from
-                                    // DateTimeSpan.MakeDateTimeFromAmericanFormat, while the shown
-                                    // date is parsed as yyyyMMdd. The age is set first. A value
-                                    // that the second parse rejects therefore still updates the
-                                    // age check but leaves AAMVADOB unchanged. Failures here are
+                                    // The age and the shown date come from the same parse. A
+                                    // value it rejects leaves both unchanged. Failures here are
                                     // logged at debug level.
                                     if(!string.IsNullOrEmpty(info.ParserValue))
                                         try
                                         {
+                                            // Read month first, else year first, as AamvaData
+                                            // reads it.
+                                            DateTime dateOfBirth = DateTime.ParseExact(info.ParserValue, new[] { "MMddyyyy", "yyyyMMdd" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
                                             //check age
-                                            string age = DateTimeSpan.CalculateAge(DateTimeSpan.MakeDateTimeFromAmericanFormat(info.ParserValue));
+                                            string age = DateTimeSpan.CalculateAge(dateOfBirth);
                                             // Properties.Resources.Header_Age follows the UI
                                             // culture. MrzDOB and UpdateIDLDetails instead look
                                             // the header up by CurrentCulture, the formatting
@@ -5656,7 +5668,6 @@ namespace VelraVan.ViewModel
                                             }
                                             this.AgeOpacity = 1.0;
 
-                                            DateTime dateOfBirth = DateTime.ParseExact(info.ParserValue, "yyyyMMdd", CultureInfo.InvariantCulture);
                                             AAMVADOB = dateOfBirth.ToShortDateString();
                                         }
                                         catch (Exception ex) 
@@ -5721,6 +5732,13 @@ namespace VelraVan.ViewModel
                                     {
                                         // first part of address till ,
                                         int commaIndex = info.ParserValue.IndexOf(',');
+                                        if (commaIndex < 0)
+                                        {
+                                            // An address with no comma is all first line.
+                                            AAMVAAddress1 = info.ParserValue;
+                                            AAMVAAddress2 = "";
+                                            break;
+                                        }
                                         // The comma stays at the end of the first line and the
                                         // character after it is skipped. For example, "12 Main St,
                                         // Springfield" gives "12 Main St," and "Springfield".

@@ -276,8 +276,8 @@ namespace VelraVan.ViewModel
 
                 _ePassportViewModel = new ePassportViewModel(_configData, _videoOCRWrapper);
 
-                // This subscription is removed in Dispose only while _ePassportViewModel is
-                // non-null.
+                // This subscription is removed when the tab is toggled off, and in Dispose while
+                // _ePassportViewModel is non-null.
                 _msrViewModel.MrzDetailsUpdated += _ePassportViewModel.UpdateMrzDetails;
                 ViewModels.Add(_ePassportViewModel);
             }
@@ -337,7 +337,8 @@ namespace VelraVan.ViewModel
 
         protected override void Dispose(bool disposing)
         {
-            if (!_disposed)
+            // From the finalizer the managed view models and handlers are left alone.
+            if (!_disposed && disposing)
             {
                 try
                 {
@@ -417,7 +418,7 @@ namespace VelraVan.ViewModel
 
             try
             {
-                RegistryKey index = Registry.LocalMachine.OpenSubKey(registryKey);
+                using (RegistryKey index = Registry.LocalMachine.OpenSubKey(registryKey))
                 if (index != null)
                 {
                     var value = index.GetValue(itemName);
@@ -991,12 +992,20 @@ namespace VelraVan.ViewModel
         /// </summary>
         private void ProcessTimerEvent(object state)
         {
-            // The timer that fired is disposed and nulled so the next RestartTimer or document
-            // event starts from no pending timer.
-            if (_timer != null)
+            // The work is done on the UI thread, where the document messages use the same timer
+            // and view models.
+            if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
             {
-                _timer.Dispose();
+                Application.Current.Dispatcher.Invoke((Action)(() => ProcessTimerEvent(state)));
+                return;
             }
+            // The timer that fired is disposed and nulled so the next RestartTimer or document
+            // event starts from no pending timer. A timer cancelled before its turn does nothing.
+            if (_timer == null)
+            {
+                return;
+            }
+            _timer.Dispose();
             _timer = null;
 
             // The state is the instance passed in RestartTimer, so foo is this object.
@@ -1193,6 +1202,7 @@ namespace VelraVan.ViewModel
             else
             {
                 this.ViewModels.Remove(_videoLogFileViewModel);
+                _videoLogFileViewModel.Dispose();
                 _videoLogFileViewModel = null;
             }
         }
@@ -1236,6 +1246,7 @@ namespace VelraVan.ViewModel
             else
             {
                 ViewModels.Remove(_rfidLogFileViewModel);
+                _rfidLogFileViewModel.Dispose();
                 _rfidLogFileViewModel = null;
             }
         }
@@ -1267,11 +1278,14 @@ namespace VelraVan.ViewModel
             if (_ePassportViewModel == null)
             {
                 _ePassportViewModel = new ePassportViewModel(_configData, _videoOCRWrapper);
+                _msrViewModel.MrzDetailsUpdated += _ePassportViewModel.UpdateMrzDetails;
                 ViewModels.Add(_ePassportViewModel);
             }
             else
             {
                 ViewModels.Remove(_ePassportViewModel);
+                _msrViewModel.MrzDetailsUpdated -= _ePassportViewModel.UpdateMrzDetails;
+                _ePassportViewModel.Dispose();
                 _ePassportViewModel = null;
             }
         }
@@ -1406,7 +1420,8 @@ namespace VelraVan.ViewModel
 
             if (!_documentPresent)
             {
-                RestartTimer(_configData.TimeDelay);
+                // A negative delay clears at once, as on removal.
+                RestartTimer(Math.Max(_configData.TimeDelay, 0));
             }
         }
         private ImageSource _icon;

@@ -310,9 +310,9 @@ namespace VelraVan.ViewModel
         public void ValidationUpdateEvent(ValidationClass data)
         {
             // The positions in Data are fixed, not sequential: 0 type, 1 issue, 2 to 7 names,
-            // address and birth details, 9 to 13 number, expiry, class, code and result. Every
-            // position up to 13 must exist, or the lookup throws part way through and the fields
-            // already assigned keep their new values.
+            // address and birth details, 8 nationality, 9 to 13 number, expiry, class, code and
+            // result. Every position up to 13 must exist, or the lookup throws part way through
+            // and the fields already assigned keep their new values.
             DocumentType = data.Data[0].AuthValue;
             DocumentNumber = data.Data[9].AuthValue;
             DocumentIssue = data.Data[1].AuthValue;
@@ -325,6 +325,7 @@ namespace VelraVan.ViewModel
             Address = data.Data[5].AuthValue;
             DateOfBirth = data.Data[6].AuthValue;
             PlaceOfBirth = data.Data[7].AuthValue;
+            Nationality = data.Data[8].AuthValue;
             // The result is set last, so a listener on DocumentResult sees every other field here
             // already updated.
             DocumentResult = data.Data[13].AuthValue;
