@@ -3920,7 +3920,8 @@ internal partial class Module1
 						// the move.
 						ptr = (delegate*<void>*)((byte*)intPtr7.ToPointer() - (byte*)buf_base + (byte*)ptr);
 						buf_base = (delegate*<void>*)intPtr7.ToPointer();
-						*__pexit_list_size = *__pexit_list_size + 4;
+						// Eight more bytes are two more entries.
+						*__pexit_list_size = *__pexit_list_size + 2;
 					}
 				}
 				*ptr = func;

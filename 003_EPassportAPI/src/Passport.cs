@@ -29,10 +29,12 @@ namespace EPassportAPI
                 if (iph != null)
                 {
                     // The handler is invalidated before it is deleted, so native code no longer
-                    // refers to it once its memory is gone.
+                    // refers to it once its memory is gone; the field is cleared so a second
+                    // Dispose finds nothing to release.
                     jj* obj = (jj*)iph;
                     EPassportAPI_invalidate_pace_info_handler(obj);
                     delete((void*)iph, 4U);
+                    m_selectPaceInfoHandler = null;
                 }
             }
 
@@ -52,6 +54,7 @@ namespace EPassportAPI
                     jj* obj = (jj*)iph;
                     EPassportAPI_invalidate_pace_info_handler(obj);
                     delete((void*)iph, 4U);
+                    m_selectPaceInfoHandler = null;
                 }
             }
 
