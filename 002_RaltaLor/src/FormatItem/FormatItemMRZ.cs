@@ -238,6 +238,15 @@ namespace RaltaLor.FormatItem
             return DateConverters.YYMMDDToDateString(date, format, dob);
         }
 
+        /// <summary>
+        /// A day or month part formats with its own DateFormat, or with the first format of its
+        /// part list while DateFormat is still the placeholder.
+        /// </summary>
+        string PartFormat(List<string> partFormats)
+        {
+            return DateFormat == FormatStrings[0] ? partFormats[0] : DateFormat;
+        }
+
         //Overload function for not obfuscating the MRZ data
         public string GetFormattedValue(MrzData mrzData)
         {
@@ -268,7 +277,7 @@ namespace RaltaLor.FormatItem
                             // the day; the locale placeholder gives "%d" here and "%M" for a month.
                             if (!string.IsNullOrEmpty(mrzData.DateOfBirth) && mrzData.DateOfBirth.Length == 6)
                             {
-                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat == FormatStrings[0] ? FormatStringsDay[0] : DateFormat, true);
+                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, PartFormat(FormatStringsDay), true);
                             }
                             val = obfuscate ? DataObfuscation.Obfuscate(result) : result;
                             break;
@@ -278,7 +287,7 @@ namespace RaltaLor.FormatItem
                             string result = "-";
                             if (!string.IsNullOrEmpty(mrzData.DateOfBirth) && mrzData.DateOfBirth.Length == 6)
                             {
-                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, DateFormat == FormatStrings[0] ? FormatStringsMonth[0] : DateFormat, true);
+                                result = DateConverters.YYMMDDToDateString(mrzData.DateOfBirth, PartFormat(FormatStringsMonth), true);
                             }
                             val = obfuscate ? DataObfuscation.Obfuscate(result) : result;
                             break;
@@ -320,7 +329,7 @@ namespace RaltaLor.FormatItem
                             {
                                 // The third argument is true here even though this is an expiry
                                 // date, while the full expiry date passes false.
-                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat == FormatStrings[0] ? FormatStringsDay[0] : DateFormat, true);
+                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, PartFormat(FormatStringsDay), true);
                             }
                             break;
                         }
@@ -329,7 +338,7 @@ namespace RaltaLor.FormatItem
                             val = "-";
                             if (!string.IsNullOrEmpty(mrzData.DateOfExpiry) && mrzData.DateOfExpiry.Length == 6)
                             {
-                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, DateFormat == FormatStrings[0] ? FormatStringsMonth[0] : DateFormat, true);
+                                val = DateConverters.YYMMDDToDateString(mrzData.DateOfExpiry, PartFormat(FormatStringsMonth), true);
                             }
                             break;
                         }
