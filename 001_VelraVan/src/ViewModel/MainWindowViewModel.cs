@@ -460,6 +460,13 @@ namespace VelraVan.ViewModel
 
         private void CancelTimer()
         {
+            // The smart-card and stripe readers call this from their drivers' threads: the timer is
+            // only ever touched on the UI thread.
+            if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
+            {
+                Application.Current.Dispatcher.Invoke((Action)CancelTimer);
+                return;
+            }
             if (_timer != null)
             {
                 _timer.Dispose();
@@ -469,15 +476,21 @@ namespace VelraVan.ViewModel
 
         private void RestartTimer(int dueTimeInSeconds)
         {
+            if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
+            {
+                Application.Current.Dispatcher.Invoke((Action)(() => RestartTimer(dueTimeInSeconds)));
+                return;
+            }
             // Any pending timer is dropped first so only one is ever pending. Each call restarts
             // the countdown, so data that keeps arriving keeps pushing the clear out.
             CancelTimer();
 
             // This is a one-shot timer, because a period of Timeout.Infinite fires it once. The
             // due time is in milliseconds, so 5 seconds becomes 5000. A due time of 0 fires at
-            // once on a thread pool thread. The instance is passed as state so the callback can
-            // reach it.
-            _timer = new System.Threading.Timer(ProcessTimerEvent, this, dueTimeInSeconds * 1000, Timeout.Infinite);
+            // once on a thread pool thread. The timer is its own state, so the callback can tell
+            // whether it is still the pending one; it is held in _timer before it is started.
+            _timer = new System.Threading.Timer(ProcessTimerEvent);
+            _timer.Change(dueTimeInSeconds * 1000, Timeout.Infinite);
         }
 
         private void UpdateSmartCardDetails(RaltaLor.Model.DeviceCardType cardType, string atr)
@@ -1000,16 +1013,16 @@ namespace VelraVan.ViewModel
                 return;
             }
             // The timer that fired is disposed and nulled so the next RestartTimer or document
-            // event starts from no pending timer. A timer cancelled before its turn does nothing.
-            if (_timer == null)
+            // event starts from no pending timer. A timer cancelled or replaced before its turn
+            // does nothing.
+            if (_timer != state)
             {
                 return;
             }
             _timer.Dispose();
             _timer = null;
 
-            // The state is the instance passed in RestartTimer, so foo is this object.
-            MainWindowViewModel foo = (MainWindowViewModel)state;
+            MainWindowViewModel foo = this;
 
             if (!_ProcessBothSides)
             {
