@@ -331,13 +331,13 @@ namespace RaltaLor.FormatItem
                                 short expMonth = System.Convert.ToInt16(formatItemConditionalIf.RHS);
                                 // Here RHS holds a number of months. RHS 6 means the left-hand
                                 // date must fall six months or more from today.
-                                DateTime ddd = System.DateTime.Today.AddMonths(expMonth);
-                                valid = LHSDateTime >= ddd;
+                                DateTime validDate = System.DateTime.Today.AddMonths(expMonth);
+                                valid = LHSDateTime >= validDate;
                             }
                             else if (formatItemConditionalIf.ComparisonOperator == "Check Validity <") {
                                 short expMonth = System.Convert.ToInt16(formatItemConditionalIf.RHS);
-                                DateTime ddd = System.DateTime.Today.AddMonths(expMonth);
-                                valid = LHSDateTime < ddd;
+                                DateTime validDate = System.DateTime.Today.AddMonths(expMonth);
+                                valid = LHSDateTime < validDate;
                             }
                             else {
                                 supportedComparisonType = false;

@@ -42,86 +42,86 @@ namespace RaltaLor.FormatItem
             {
                 return null;
             }
-            IFormatItemSerialisation formatItemSerilisation = null;
+            IFormatItemSerialisation formatItemSerialisation = null;
             try
             {
                 // These element names must match each item's Type, because SaveToXmlDocument names
                 // the element after item.Type.
                 if (node.Name == "Input")
                 {
-                    formatItemSerilisation = new FormatItemExtractedText();
+                    formatItemSerialisation = new FormatItemExtractedText();
                 }
                 else if (node.Name == "KeyPress")
                 {
-                    formatItemSerilisation = new FormatItemKeyPress();
+                    formatItemSerialisation = new FormatItemKeyPress();
                 }
                 else if (node.Name == "Date")
                 {
-                    formatItemSerilisation = new FormatItemDate();
+                    formatItemSerialisation = new FormatItemDate();
                 }
                 else if (node.Name == "Time")
                 {
-                    formatItemSerilisation = new FormatItemTime();
+                    formatItemSerialisation = new FormatItemTime();
                 }
                 else if (node.Name == "Text")
                 {
-                    formatItemSerilisation = new FormatItemText();
+                    formatItemSerialisation = new FormatItemText();
                 }
                 else if (node.Name == "Field")
                 {
-                    formatItemSerilisation = new FormatItemFieldCode();
+                    formatItemSerialisation = new FormatItemFieldCode();
                 }
                 else if (node.Name == "Image")
                 {
-                    formatItemSerilisation = new FormatItemImage(ReaderDataType.ColourImage);
+                    formatItemSerialisation = new FormatItemImage(ReaderDataType.ColourImage);
                 }
                 else if (node.Name == "ImagePath")
                 {
-                    formatItemSerilisation = new FormatItemImagePath();
+                    formatItemSerialisation = new FormatItemImagePath();
                 }
                 else if (node.Name == FormatItemMRZ.ElementName)
                 {
-                    formatItemSerilisation = new FormatItemMRZ();
+                    formatItemSerialisation = new FormatItemMRZ();
                 }
                 else if (node.Name == FormatItemMSR.ElementName)
                 {
-                    formatItemSerilisation = new FormatItemMSR();
+                    formatItemSerialisation = new FormatItemMSR();
                 }
                 else if (node.Name == "AAMVA")
                 {
-                    formatItemSerilisation = new FormatItemAAMVA();
+                    formatItemSerialisation = new FormatItemAAMVA();
                 }
                 else if (node.Name == "BarCodeType")
                 {
-                    formatItemSerilisation = new FormatItemBarCodeType();
+                    formatItemSerialisation = new FormatItemBarCodeType();
                 }
                 else if (node.Name == "BarCodeContent")
                 {
-                    formatItemSerilisation = new FormatItemBarCodeContent();
+                    formatItemSerialisation = new FormatItemBarCodeContent();
                 }
                 else if (node.Name == "BarCodeInfo")
                 {
-                    formatItemSerilisation = new FormatItemBarCodeInfo();
+                    formatItemSerialisation = new FormatItemBarCodeInfo();
                 }
                 else if (node.Name == "SmartCard")
                 {
-                    formatItemSerilisation = new FormatItemSmartCard();
+                    formatItemSerialisation = new FormatItemSmartCard();
                 }
                 else if (node.Name == "If")
                 {
-                    formatItemSerilisation = new FormatItemConditionalIf();
+                    formatItemSerialisation = new FormatItemConditionalIf();
                 }
                 else if (node.Name == "Else")
                 {
-                    formatItemSerilisation = new FormatItemConditionalElse();
+                    formatItemSerialisation = new FormatItemConditionalElse();
                 }
                 else if (node.Name == "EndIf")
                 {
-                    formatItemSerilisation = new FormatItemConditionalEndIf();
+                    formatItemSerialisation = new FormatItemConditionalEndIf();
                 }
-                if (formatItemSerilisation != null)
+                if (formatItemSerialisation != null)
                 {
-                    if (!formatItemSerilisation.LoadFromXml(node, this, Regions))
+                    if (!formatItemSerialisation.LoadFromXml(node, this, Regions))
                     {
                         return null;
                     }
@@ -132,7 +132,7 @@ namespace RaltaLor.FormatItem
                 // An item that failed part way through loading is not returned.
                 return null;
             }
-            return formatItemSerilisation as IFormatItem;
+            return formatItemSerialisation as IFormatItem;
         }
 
         public void SaveToXmlDocument(IFormatItem item, XmlDocument xmlDocument, XmlElement xmlParentElement)

@@ -516,7 +516,7 @@ namespace RaltaLor.Model
         /// </summary>
         public bool DoesTemplateHaveScript(string name)
         {
-            bool template_has_scipt = false;
+            bool template_has_script = false;
 
             Template template = TemplateManager.Instance().LoadTemplate(name);
 
@@ -526,11 +526,11 @@ namespace RaltaLor.Model
 
                 if (script != null && script.Count > 0)
                 {
-                    template_has_scipt = true;
+                    template_has_script = true;
                 }
             }
 
-            return template_has_scipt;
+            return template_has_script;
         }
 
         public List<string> ValidateSelectedTemplateNames(List<string> templateNames)
