@@ -14,7 +14,7 @@ namespace RaltaLor.DataAccess
         /// Both values stay null, so HasRawData and HasParsedData are false; subscribers check
         /// those flags before reading either property.
         /// </summary>
-        public MsrDataUpdatedEventArgs() : this((MsrRawData)null, (MsrData)null) { }
+        public MsrDataUpdatedEventArgs() : this(null, null) { }
 
         /// <summary>
         /// Constructor taking in raw MSR data

@@ -109,19 +109,18 @@ namespace RaltaLor.DataAccess
                 // thread and callers never wait for it.
                 Task<int> t = Task.Factory.StartNew(() =>
                 {
-                    SaveDocumentData sd = data;
                     SavePDF pdf = new SavePDF(
-                        sd.ImageArray,
-                        sd.MrzRawData,
-                        sd.MrzData,
-                        sd.IncludeImages,
-                        sd.LocationOfPDFFiles,
-                        sd.ValidationClass,
-                        sd.Mrz_v_DG1,
-                        sd.BarCodes,
-                        sd.BarCodeParserData,
-                        sd.MsrRawData,
-                        sd.MsrData,
+                        data.ImageArray,
+                        data.MrzRawData,
+                        data.MrzData,
+                        data.IncludeImages,
+                        data.LocationOfPDFFiles,
+                        data.ValidationClass,
+                        data.Mrz_v_DG1,
+                        data.BarCodes,
+                        data.BarCodeParserData,
+                        data.MsrRawData,
+                        data.MsrData,
                         data.UserComment
                         );
                     return 0;

@@ -56,13 +56,11 @@ namespace RaltaLor.FormatItem
     /// </summary>
     public static string GetFormattedValue(DateTime time, string formatString)
     {
-      string result = string.Empty;
       if (formatString == FormatStrings[0])
       {
         formatString = "t";
       }
-      result = time.ToString(formatString);
-      return result;
+      return time.ToString(formatString);
     }
 
     public bool LoadFromXml(XmlNode xmlNode, IFormatItemSerialiser formatItemSerialiser, List<Region> Regions)

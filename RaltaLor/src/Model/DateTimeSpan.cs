@@ -184,7 +184,7 @@ namespace RaltaLor.Model
 				}
 			}
 
-			string temp;
+			string twoDigitYear;
 			short yearFromSeed;
 			short yearFromCurrent;
 			short month;
@@ -193,17 +193,15 @@ namespace RaltaLor.Model
 			try
 			{
 				// Year two character
-				temp = ageValue.Substring(0, 2);
-				yearFromSeed = Int16.Parse("19" + temp);
-				yearFromCurrent = Int16.Parse("20" + temp);
+				twoDigitYear = ageValue.Substring(0, 2);
+				yearFromSeed = Int16.Parse("19" + twoDigitYear);
+				yearFromCurrent = Int16.Parse("20" + twoDigitYear);
 
 				// Month two characters
-				temp = ageValue.Substring(2, 2);
-				month = Int16.Parse(temp);
+				month = Int16.Parse(ageValue.Substring(2, 2));
 
 				// Day two characters
-				temp = ageValue.Substring(4, 2);
-				day = Int16.Parse(temp);
+				day = Int16.Parse(ageValue.Substring(4, 2));
 
 				// A two-digit year is read as 20yy unless that would be later than the current
 				// year, e.g. "251231" gives 2025 in 2025 but 1925 in 2024.
@@ -252,12 +250,9 @@ namespace RaltaLor.Model
 			}
 			try
 			{
-				short temp = Int16.Parse(DateStr.Substring(4, 4));
-				short year = temp;
-				temp = Int16.Parse(DateStr.Substring(2, 2));
-				short day = temp;
-				temp = Int16.Parse(DateStr.Substring(0, 2));
-				short month = temp;
+				short year = Int16.Parse(DateStr.Substring(4, 4));
+				short day = Int16.Parse(DateStr.Substring(2, 2));
+				short month = Int16.Parse(DateStr.Substring(0, 2));
 				DateTime DOB = new DateTime(year, month, day);
 				return DOB;
 			}
@@ -294,12 +289,9 @@ namespace RaltaLor.Model
 			}
 			try
 			{
-				short temp = Int16.Parse(DateStr.Substring(6, 4));
-				short year = temp;
-				temp = Int16.Parse(DateStr.Substring(3, 2));
-				short month = temp;
-				temp = Int16.Parse(DateStr.Substring(0, 2));
-				short day = temp;
+				short year = Int16.Parse(DateStr.Substring(6, 4));
+				short month = Int16.Parse(DateStr.Substring(3, 2));
+				short day = Int16.Parse(DateStr.Substring(0, 2));
 				DateTime DOB = new DateTime(year, month, day);
 				return DOB;
 			}
@@ -334,9 +326,7 @@ namespace RaltaLor.Model
 			{
 				return "";
 			}
-			int ageYear = 0;
-
-			ageYear = DateTime.Now.Year - dateOfBirth.Year;
+			int ageYear = DateTime.Now.Year - dateOfBirth.Year;
 
 			// One year less until this year's birthday.
 			if (DateTime.Now.Date < dateOfBirth.Date.AddYears(ageYear))
