@@ -411,7 +411,7 @@ namespace VelraVan.ViewModel
             // MSR entries are only shown, never written to the log.
             if (System.Windows.Application.Current != null)
             {
-                System.Windows.Application.Current.Dispatcher.Invoke((Action)delegate ()
+                System.Windows.Application.Current.Dispatcher.Invoke(delegate ()
                 {
                     MsrHistory.Insert(0, MsrHistoryDetails);
                 });
@@ -480,7 +480,7 @@ namespace VelraVan.ViewModel
             details.UserComment = userComment;
             if (System.Windows.Application.Current != null)
             {
-                System.Windows.Application.Current.Dispatcher.Invoke((Action)delegate ()
+                System.Windows.Application.Current.Dispatcher.Invoke(delegate ()
                 {
                     SmartCardHistory.Insert(0, details);
                 });

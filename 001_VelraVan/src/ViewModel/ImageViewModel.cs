@@ -5082,7 +5082,7 @@ namespace VelraVan.ViewModel
             get
             {
                 // The save button is hidden when the configuration saves a PDF by default.
-                return !(bool)_configData.SavePDFByDefault;
+                return !_configData.SavePDFByDefault;
             }
         }
 
@@ -5091,7 +5091,7 @@ namespace VelraVan.ViewModel
             get
             {
                 // The save command is hidden when StartReader is set in the configuration.
-                return !(bool)_configData.StartReader;
+                return !_configData.StartReader;
             }
         }
         

@@ -213,7 +213,6 @@ namespace VelraVan.ViewModel
             // ParseCommandLine writes into _configData, so it must come after that object is
             // created.
             ParseCommandLine();
-            string[] arcgs = Environment.GetCommandLineArgs();
 
             _hardwareStringAvailable = false;
 
@@ -464,7 +463,7 @@ namespace VelraVan.ViewModel
             // only ever touched on the UI thread.
             if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
             {
-                Application.Current.Dispatcher.Invoke((Action)CancelTimer);
+                Application.Current.Dispatcher.Invoke(CancelTimer);
                 return;
             }
             if (_timer != null)
@@ -478,7 +477,7 @@ namespace VelraVan.ViewModel
         {
             if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
             {
-                Application.Current.Dispatcher.Invoke((Action)(() => RestartTimer(dueTimeInSeconds)));
+                Application.Current.Dispatcher.Invoke(() => RestartTimer(dueTimeInSeconds));
                 return;
             }
             // Any pending timer is dropped first so only one is ever pending. Each call restarts
@@ -552,13 +551,13 @@ namespace VelraVan.ViewModel
 
         private void ParseCommandLine()
         {
-            string[] arcgs = Environment.GetCommandLineArgs();
+            string[] args = Environment.GetCommandLineArgs();
             // args[0] is the executable path, so only the first real argument is examined.
             // Matching is case-insensitive, so "VALIDATION=1" also enables both callbacks. With no
             // arguments, the values from the XML file are left as they are.
-            if (arcgs.Length != 1)
+            if (args.Length != 1)
             {
-                if (string.Compare(arcgs[1].ToLower(), "validation=1") == 0)
+                if (string.Compare(args[1].ToLower(), "validation=1") == 0)
                 {
                     _configData.RegisterValidationCallback = true;
                     _configData.RegisterValidationFlipCallback = true;
@@ -577,11 +576,11 @@ namespace VelraVan.ViewModel
             if (Application.Current != null)
             {
                 // Our callback will be from the message handler process (I think it is!), so we need to force this method back to the original GUI thread.
-                Application.Current.Dispatcher.Invoke((Action)(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     this.BackgroundBrush = new SolidColorBrush(Colors.LightSteelBlue);
                     this.VideoOcrConnected = false;
-                }));
+                });
             }
             // Set the status bar text to the updated
             this.StatusText = s;
@@ -864,8 +863,6 @@ namespace VelraVan.ViewModel
                                 BackgroundBrush = new SolidColorBrush(Colors.LightSteelBlue);
                                 StatusText = _videoOCRWrapper.GetHardwareType() + " " + Resources.StatusText_ProcessingComplete;
                                 SummaryText = Resources.StatusText_DocumentDetected;
-                                TimeSpan    elapsed = _stopWatch.Elapsed;
-
                                 _initialised = true;
 
                                 // If required, save the data to disk for off-line processing.
@@ -1009,7 +1006,7 @@ namespace VelraVan.ViewModel
             // and view models.
             if (Application.Current != null && !Application.Current.Dispatcher.CheckAccess())
             {
-                Application.Current.Dispatcher.Invoke((Action)(() => ProcessTimerEvent(state)));
+                Application.Current.Dispatcher.Invoke(() => ProcessTimerEvent(state));
                 return;
             }
             // The timer that fired is disposed and nulled so the next RestartTimer or document
@@ -1022,20 +1019,18 @@ namespace VelraVan.ViewModel
             _timer.Dispose();
             _timer = null;
 
-            MainWindowViewModel foo = this;
-
             if (!_ProcessBothSides)
             {
-                foo._imageViewModel.ClearAllData(true);  // Remove all of the images.
-                foo._detailsViewModel.ClearMyBitmapImages();  // Remove all of the images.
-                foo._imageViewModel.rhFlipEnabled = false;
-                foo._isSecondScan = false;
+                _imageViewModel.ClearAllData(true);  // Remove all of the images.
+                _detailsViewModel.ClearMyBitmapImages();  // Remove all of the images.
+                _imageViewModel.rhFlipEnabled = false;
+                _isSecondScan = false;
             }
             else
             {
                 //Document was removed but there is another side to process
-                foo._imageViewModel.rhFlipEnabled = true;
-                foo._isSecondScan = true;
+                _imageViewModel.rhFlipEnabled = true;
+                _isSecondScan = true;
             }
         }
 
@@ -1385,7 +1380,7 @@ namespace VelraVan.ViewModel
             if (Application.Current != null)
             {
                 // Our callback will be from the message handler process (I think it is!), so we need to force this method back to the original GUI thread.
-                Application.Current.Dispatcher.Invoke((Action)(() =>
+                Application.Current.Dispatcher.Invoke(() =>
                 {
                     if (showDialog)
                     {
@@ -1400,7 +1395,7 @@ namespace VelraVan.ViewModel
                         _ProcessBothSides = false;
                         _inputDialogView.Hide();
                     }
-                }));
+                });
             }
         }
         //==============================================================================
