@@ -30,8 +30,8 @@ namespace VelraVan.ViewModel
         private bool _showRfidData;
         private bool _showRfidInfoData;
         private bool _showMRZData;
-        private string _rfiddocType;
-        private string _rfiddocNumber;
+        private string _rfidDocType;
+        private string _rfidDocNumber;
         private string _rfidNationality;
         private string _rfidSurname;
         private string _rfidFirstNames;
@@ -250,7 +250,7 @@ namespace VelraVan.ViewModel
         /// <summary>
         /// BitmapImage object of bad decode image.
         /// </summary>
-        private BitmapImage _imageBadDecdoe;
+        private BitmapImage _imageBadDecode;
 
         /// <summary>
         /// BitmapImage object of bad decode image ID1
@@ -417,7 +417,7 @@ namespace VelraVan.ViewModel
         /// <summary>
         /// Colour for out of data cert.
         /// </summary>
-        private Brush _outOfDataCertificate;
+        private Brush _outOfDateCertificate;
 
         /// <summary>
         /// MRZ tooltip;
@@ -700,7 +700,7 @@ namespace VelraVan.ViewModel
         /// <summary>
         /// Passport number.
         /// </summary>
-        private string _spPasportNumber;
+        private string _spPassportNumber;
 
         /// <summary>
         /// Visitor Nationality.
@@ -812,7 +812,7 @@ namespace VelraVan.ViewModel
         /// <summary>
         /// Command object to get UV image from the view.
         /// </summary>
-        private RelayCommand _geUVCommand;
+        private RelayCommand _getUVCommand;
 
         /// <summary>
         /// Command object to get IR image on command.
@@ -2051,7 +2051,7 @@ namespace VelraVan.ViewModel
                 // On the SOD path a true ValidUntilFlag shows the certificate in red. The two
                 // paths touch separate fields, so a SOD report leaves the COM fields as they were,
                 // and a COM report leaves the SOD fields alone.
-                OutOfDataCertificate = setStatusColour(currentComSodData.ValidUntilFlag);
+                OutOfDateCertificate = setStatusColour(currentComSodData.ValidUntilFlag);
                 RFIDValidFrom = currentComSodData.ValidFrom;
                 RFIDValidUntil = currentComSodData.ValidUntil;
                 RFIDCommonName = currentComSodData.CommonName;
@@ -2173,10 +2173,10 @@ namespace VelraVan.ViewModel
         /// </summary>
         public string RFIDMrzDocumentType
         {
-            get { return _rfiddocType; }
+            get { return _rfidDocType; }
             set
             {
-                _rfiddocType = value;
+                _rfidDocType = value;
                 OnPropertyChanged("RFIDMrzDocumentType");
             }
         }
@@ -2186,10 +2186,10 @@ namespace VelraVan.ViewModel
         /// </summary>
         public string RFIDMrzDocumentNumber
         {
-            get { return _rfiddocNumber; }
+            get { return _rfidDocNumber; }
             set
             {
-                _rfiddocNumber = value;
+                _rfidDocNumber = value;
                 OnPropertyChanged("RFIDMrzDocumentNumber");
             }
         }
@@ -3007,10 +3007,10 @@ namespace VelraVan.ViewModel
         /// </summary>
         public BitmapImage ImageBadDecode
         {
-            get { return _imageBadDecdoe; }
+            get { return _imageBadDecode; }
             set
             {
-                _imageBadDecdoe = value;
+                _imageBadDecode = value;
                 OnPropertyChanged("ImageBadDecode");
             }
         }
@@ -3494,13 +3494,13 @@ namespace VelraVan.ViewModel
         /// <summary>
         /// Colour for out of data cert.
         /// </summary>
-        public Brush OutOfDataCertificate
+        public Brush OutOfDateCertificate
         {
-            get { return _outOfDataCertificate; }
+            get { return _outOfDateCertificate; }
             set
             {
-                _outOfDataCertificate = value;
-                OnPropertyChanged("OutOfDataCertificate");
+                _outOfDateCertificate = value;
+                OnPropertyChanged("OutOfDateCertificate");
             }
         }
 
@@ -4377,11 +4377,11 @@ namespace VelraVan.ViewModel
         {
             get
             {
-                return _spPasportNumber;
+                return _spPassportNumber;
             }
             set
             {
-                _spPasportNumber = value;
+                _spPassportNumber = value;
                 OnPropertyChanged("SpPassportNumber");
             }
         }
@@ -4978,13 +4978,13 @@ namespace VelraVan.ViewModel
         {
             get
             {
-                if (this._geUVCommand == null)
+                if (this._getUVCommand == null)
                 {
-                    this._geUVCommand = new RelayCommand(
+                    this._getUVCommand = new RelayCommand(
                         param => this.GetUVCommandExecute(),
                         param => this.GetUVCommandCanExecute);
                 }
-                return this._geUVCommand;
+                return this._getUVCommand;
             }
         }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using RaltaLor.DataAccess;
 using RaltaLor.ViewModel;
 using RaltaLor.Model;
 
@@ -309,26 +310,24 @@ namespace VelraVan.ViewModel
         /// 
         public void ValidationUpdateEvent(ValidationClass data)
         {
-            // The positions in Data are fixed, not sequential: 0 type, 1 issue, 2 to 7 names,
-            // address and birth details, 8 nationality, 9 to 13 number, expiry, class, code and
-            // result. Every position up to 13 must exist, or the lookup throws part way through
-            // and the fields already assigned keep their new values.
-            DocumentType = data.Data[0].AuthValue;
-            DocumentNumber = data.Data[9].AuthValue;
-            DocumentIssue = data.Data[1].AuthValue;
-            DocumentExpiry = data.Data[10].AuthValue;
-            DocumentClass = data.Data[11].AuthValue;
-            DocumentCode = data.Data[12].AuthValue;
-            FullName = data.Data[2].AuthValue;
-            FirstName = data.Data[3].AuthValue;
-            LastName = data.Data[4].AuthValue;
-            Address = data.Data[5].AuthValue;
-            DateOfBirth = data.Data[6].AuthValue;
-            PlaceOfBirth = data.Data[7].AuthValue;
-            Nationality = data.Data[8].AuthValue;
+            // Every position up to Validation_Result must exist, or the lookup throws part way
+            // through and the fields already assigned keep their new values.
+            DocumentType = data.Data[VideoOCRWrapper.Validation_Type].AuthValue;
+            DocumentNumber = data.Data[VideoOCRWrapper.Validation_Number].AuthValue;
+            DocumentIssue = data.Data[VideoOCRWrapper.Validation_Issue].AuthValue;
+            DocumentExpiry = data.Data[VideoOCRWrapper.Validation_Expiry].AuthValue;
+            DocumentClass = data.Data[VideoOCRWrapper.Validation_Class].AuthValue;
+            DocumentCode = data.Data[VideoOCRWrapper.Validation_Code].AuthValue;
+            FullName = data.Data[VideoOCRWrapper.Validation_FullName].AuthValue;
+            FirstName = data.Data[VideoOCRWrapper.Validation_FirstName].AuthValue;
+            LastName = data.Data[VideoOCRWrapper.Validation_LastName].AuthValue;
+            Address = data.Data[VideoOCRWrapper.Validation_Address].AuthValue;
+            DateOfBirth = data.Data[VideoOCRWrapper.Validation_DateOfBirth].AuthValue;
+            PlaceOfBirth = data.Data[VideoOCRWrapper.Validation_PlaceOfBirth].AuthValue;
+            Nationality = data.Data[VideoOCRWrapper.Validation_Nationality].AuthValue;
             // The result is set last, so a listener on DocumentResult sees every other field here
             // already updated.
-            DocumentResult = data.Data[13].AuthValue;
+            DocumentResult = data.Data[VideoOCRWrapper.Validation_Result].AuthValue;
         }
      }
 
