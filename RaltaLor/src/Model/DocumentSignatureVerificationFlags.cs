@@ -5,7 +5,7 @@ namespace RaltaLor.Model
     /// </summary>
     public enum DocumentSignatureVerificationFlags
     {
-        TrustChainVerifcationFlag = 0,
+        TrustChainVerificationFlag = 0,
         CertificateSignatureVerificationFlag = 1,
         SignatureVerificationFlag = 2,
         MessageDigestVerificationFlag = 3

@@ -4797,7 +4797,7 @@ namespace VelraVan.ViewModel
                 DSCertValidBrush = GetStatusColour(_videoOCRWrapper.GetDSCertificateValidity());
                 CSCertValidBrush = GetStatusColour(_videoOCRWrapper.GetCSCertificateValidity());
 
-                DSCertTrustBrush = GetStatusColour(_videoOCRWrapper.GetSignatureValidationValues(DocumentSignatureVerificationFlags.TrustChainVerifcationFlag)); // set cert color
+                DSCertTrustBrush = GetStatusColour(_videoOCRWrapper.GetSignatureValidationValues(DocumentSignatureVerificationFlags.TrustChainVerificationFlag)); // set cert color
                 DSCertSigBrush = GetStatusColour(_videoOCRWrapper.GetSignatureValidationValues(DocumentSignatureVerificationFlags.CertificateSignatureVerificationFlag));                      //set signature color
                 FileSigBrush = GetStatusColour(_videoOCRWrapper.GetSignatureValidationValues(DocumentSignatureVerificationFlags.SignatureVerificationFlag));                        //set sig file color
                 FileMessDigestBrush = GetStatusColour(_videoOCRWrapper.GetSignatureValidationValues(DocumentSignatureVerificationFlags.MessageDigestVerificationFlag));                   //set binary file color
